@@ -1,0 +1,162 @@
+using UnityEngine;
+
+/// <summary>
+/// 控制系统
+/// </summary>
+public class Control : MonoBehaviour
+{
+    Transform thisTransform;
+    public float ForwardSpeed = 3;
+    float forwardSpeed;
+    GameObject _player;
+    Transform _camera;
+    float _translate;
+    bool  isRotate;
+    Vector3 RotatePoint;
+    float countTime;
+    bool down;
+    float downTime;
+    float downTemp;
+    bool up;
+    float upTime,upTemp;
+    void Start()
+    {
+        thisTransform = transform;
+        forwardSpeed = ForwardSpeed;
+        // _camera and thisTransform are the same transform, so the side shifts move this rig
+        // itself.
+        _camera = transform;
+        isRotate = false;
+    }
+    void LateUpdate()
+    {
+        switch (Master.gameState)
+        {
+            case GameState.Ready:
+                break;
+            case GameState.Running:
+                thisTransform.Translate(thisTransform.forward * Time.deltaTime * ForwardSpeed);
+                if (!this._player)
+                {
+                    _player = GameObject.FindGameObjectWithTag("Player");
+                    // Skips the rest of the frame until a player exists; the forward move above
+                    // has already been applied.
+                    return;
+                }
+                if (_player)
+                {
+                    Vector3 point = Camera.mainCamera.WorldToScreenPoint(_player.transform.position);
+                    if (point.x < Screen.width * 0.15f)
+                    {
+                        // _translate limits how far the rig slides sideways to ±5, moving 15 units
+                        // per second.
+                        if (this._translate > -5)
+                        {
+                            _translate -= Time.deltaTime * 15;
+                            _camera.Translate(-thisTransform.right.normalized * 15 * Time.deltaTime);
+                        }
+                    }
+                    if (point.x > Screen.width * 0.85f)
+                    {
+                        if (this._translate < 5)
+                        {
+                            _translate += Time.deltaTime * 15;
+                            _camera.Translate(thisTransform.right.normalized * 15 * Time.deltaTime);
+                        }
+                    }
+                  
+                }
+                else return;
+                if (isRotate)
+                {
+                    thisTransform.RotateAround(this.RotatePoint, Vector3.up, Time.deltaTime * 10);
+                    if (Time.time - countTime < 4)
+                    {
+                        // For 4 s after ControlRotate the rig is also pulled toward the pivot, one
+                        // tenth of the gap per second.
+                        thisTransform.Translate((-thisTransform.position + this.RotatePoint) * Time.deltaTime * 0.1f);
+                    }
+                }
+                if (down)
+                {
+                    downTime += Time.deltaTime;
+                    // Dip profile: speed rises 20 per second for 1 s, holds at about 20, drops
+                    // back over seconds 3 to 4, and resets after 4 s.
+                    if (downTime < 1)
+                    {
+                        downTemp += Time.deltaTime * 20;
+                    }
+                    if (downTime >= 3 && downTime < 4)
+                    {
+                        downTemp -= Time.deltaTime * 20;
+                    }
+                    if (downTime > 4)
+                    {
+                        down = false;
+                        downTemp = 0;
+                        downTime = 0;
+                    }
+                    thisTransform.Translate(Vector3.up * -downTemp * Time.deltaTime);
+                    thisTransform.Translate(thisTransform.forward * downTemp * Time.deltaTime);
+                }
+                if (up)
+                {
+                    upTime += Time.deltaTime;
+                    if (upTime < 1)
+                    {
+                        upTemp += Time.deltaTime * 20;
+                    }
+                    if (upTime >= 3 && upTime < 4)
+                    {
+                        upTemp -= Time.deltaTime * 20;
+                    }
+                    if (upTime > 4)
+                    {
+                        up = false;
+                        upTemp = 0;
+                        // This clears downTime, not upTime; upTime is reset only by ControlUp.
+                        downTime = 0;
+                    }
+                    thisTransform.Translate(Vector3.up * upTemp * Time.deltaTime);
+                    thisTransform.Translate(thisTransform.forward * upTemp * Time.deltaTime);
+                }
+                break;
+            case GameState.Pause:
+                break;
+            case GameState.LevelOver:
+                break;
+            case GameState.GameOver:
+                break;
+        }
+
+	}
+    void ControlStop()//移动停止
+    {
+        this.ForwardSpeed = 0;
+    }
+    void ControlRun()
+    {
+        this.ForwardSpeed = this.forwardSpeed;
+    }
+    /// <summary>
+    /// Stops forward motion and starts orbiting the point; nothing shown here turns isRotate off
+    /// again.
+    /// </summary>
+    void ControlRotate(Vector3 point)
+    {
+        this.ForwardSpeed = 0;
+        isRotate = true;
+        RotatePoint = point;
+        countTime = Time.time;
+    }
+    public void ControlDown()
+    {
+        down = true;
+        downTime = 0;
+    }
+    public void ControlUp()
+    {
+        up = true;
+        upTime = 0;
+    }
+}
