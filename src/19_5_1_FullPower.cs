@@ -2,17 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// 飞机满级强化道具
-/// </summary>
-public enum type
-{
-	maxpower,			//满级火力
-	fensheng,			//分身
-	daodan,				//特殊导弹
-	wudi				//无敌
-}
-
-/// <summary>
 /// Pickup that flies to the player and triggers a skill at level 5. The previous level is restored
 /// after the skill starts.
 /// </summary>

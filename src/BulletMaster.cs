@@ -119,7 +119,7 @@ public class BulletMaster : MonoBehaviour {
     }
 
     //---------------------- save bullets in scene  -----------------------
-    public static void Instantiate1(Vector3 v3, Quaternion q)
+    public static void Instantiate(Vector3 v3, Quaternion q)
     {
         if (PlaneMaster.powerType == PowerType.FIRETYPE_LINE)
         {

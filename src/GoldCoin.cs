@@ -2,15 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 
-public enum GoldValue
-{
-	Value10 = 10,
-	Value30 = 30,
-	Value60 = 60,
-	Value100 = 100
-}
-
-
 /// <summary>
 /// Coin pickup. It homes onto the player once touched and adds Num coins on arrival.
 /// </summary>

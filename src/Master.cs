@@ -1,8 +1,5 @@
 using UnityEngine;
 
-public enum GameLevel{easy,normal,hard};
-public enum GameState{Ready,Running,Pause};
-
 public class Master : MonoBehaviour
 {
 	

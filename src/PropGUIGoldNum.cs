@@ -50,13 +50,9 @@ public class PropGUIGoldNum : MonoBehaviour
                         Num.ToString(), this._fontStyle);
                 }
                 break;
-            case UIState.Tutorial:
-                break;
-            case UIState.LevelOver:
+            case UIState.Freshman:
                 break;
             case UIState.GameOver:
-                break;
-            case UIState.BossList:
                 break;
         }
     }
@@ -75,13 +71,9 @@ public class PropGUIGoldNum : MonoBehaviour
                     DestroyObject(gameObject);
                 }
                 break;
-            case UIState.Tutorial:
-                break;
-            case UIState.LevelOver:
+            case UIState.Freshman:
                 break;
             case UIState.GameOver:
-                break;
-            case UIState.BossList:
                 break;
         }
 	

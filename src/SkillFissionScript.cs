@@ -130,9 +130,9 @@ public class SkillFissionScript : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		
 		// Three bullets 120 degrees apart around the clone's heading.
-		BulletMaster.Instantiate1(Fire_point[0].position, Quaternion.Euler(0, thisTransform.rotation.eulerAngles.y , 0));
-		BulletMaster.Instantiate1(Fire_point[1].position, Quaternion.Euler(0, thisTransform.rotation.eulerAngles.y, 0) *Quaternion.Euler(0,120.0f, 0));
-		BulletMaster.Instantiate1(Fire_point[2].position, Quaternion.Euler(0, thisTransform.rotation.eulerAngles.y, 0) * Quaternion.Euler(0 ,-120.0f, 0));
+		BulletMaster.Instantiate(Fire_point[0].position, Quaternion.Euler(0, thisTransform.rotation.eulerAngles.y , 0));
+		BulletMaster.Instantiate(Fire_point[1].position, Quaternion.Euler(0, thisTransform.rotation.eulerAngles.y, 0) *Quaternion.Euler(0,120.0f, 0));
+		BulletMaster.Instantiate(Fire_point[2].position, Quaternion.Euler(0, thisTransform.rotation.eulerAngles.y, 0) * Quaternion.Euler(0 ,-120.0f, 0));
 		_isStart = false;
 	}
 }
