@@ -33,13 +33,6 @@ namespace UnityEngine
 		public string background;
 		public Rect rect;
 		public bool disabled;
-
-		public override string ToString()
-		{
-			string s = kind + " " + text;
-			if (background != null) s += " [" + background + "]";
-			return disabled ? s + " (disabled)" : s;
-		}
 	}
 
 	public static class GUI
