@@ -413,7 +413,7 @@ public static class Scenes
 		LightningPair(0, 330);
 		LightningHazard(-6, 380);
 		RigTrigger<ControlUp>(0, 140);
-		RigTrigger<ControlDown>(0, 190);
+		RigTrigger<ControlDown>(0, 300);
 
 		GameObject end = Make("levelOver", null, 0, 0, 430);
 		Add<LevelOver>(end);

@@ -114,8 +114,7 @@ public class Control : MonoBehaviour
                     {
                         up = false;
                         upTemp = 0;
-                        // This clears downTime, not upTime; upTime is reset only by ControlUp.
-                        downTime = 0;
+                        upTime = 0;
                     }
                     thisTransform.Translate(Vector3.up * upTemp * Time.deltaTime);
                     thisTransform.Translate(thisTransform.forward * upTemp * Time.deltaTime);
