@@ -9,6 +9,7 @@ public class RulesTests
 {
 	public RulesTests()
 	{
+		Play.ResetStatics();
 		Host.Start(new List<KeyValuePair<string, System.Action>>(), null);
 		PlaneMaster._attribute = new Attribute[6];
 		PlaneMaster.Index = 0;
