@@ -396,11 +396,12 @@ public static class Scenes
 
 		Coin(0, 80);
 		Coin(0, 90);
-		float z = 150;
+		// Pickups off screen when the level starts remove themselves 15 s later, so these come early.
+		float z = 100;
 		foreach (GameObject power in fullPowers)
 		{
-			Instantiate(power, -7, 10, z);
-			z += 30;
+			Instantiate(power, -5, 10, z);
+			z += 15;
 		}
 
 		Building(-6, 100, coin.transform, fullPowers[(int)type.maxpower].transform);
@@ -408,14 +409,18 @@ public static class Scenes
 		TankSpawner(CreateNpcTank.CreatWay.way1, -5, 60, 40, -40);
 		TankSpawner(CreateNpcTank.CreatWay.way2, 0, 160, 140, 60);
 		TankSpawner(CreateNpcTank.CreatWay.way3, -4, 250, 230, 150);
-		Helicopter(3, 300);
+		BossTank(4, 230);
 		Cube(2, 200);
-		LightningPair(0, 330);
-		LightningHazard(-6, 380);
-		RigTrigger<ControlUp>(0, 140);
-		RigTrigger<ControlDown>(0, 300);
+		// The plane climbs and dips with the rig from about 26 s to 35 s, over nothing at its height;
+		// the dip starts once the climb is over, since each puts back the power type it found.
+		RigTrigger<ControlUp>(0, 300);
+		RigTrigger<ControlDown>(0, 440);
+		Helicopter(3, 480);
+		LightningPair(0, 500);
+		LightningHazard(-6, 540);
 
-		GameObject end = Make("levelOver", null, 0, 0, 430);
+		// The rig triggers each carry it some 60 further, so this comes on screen after 40 s.
+		GameObject end = Make("levelOver", null, 0, 0, 570);
 		Add<LevelOver>(end);
 	}
 
@@ -499,6 +504,19 @@ public static class Scenes
 			Flash(go, bridge[0], bridge[1]);
 		}
 		spawner.enabled = false;
+	}
+
+	/// <summary>A tank placed in the level on its own path; as a boss it leaves track marks.</summary>
+	static void BossTank(float x, float z)
+	{
+		GameObject go = Instantiate(tank, x, 0, z);
+		go.name = "bossTank";
+		NpcTank boss = go.GetComponent<NpcTank>();
+		boss.BossEnemy = true;
+		boss._isAttack = true;
+		boss.maxBlood = 80;
+		boss.scores = 50;
+		boss.path = new[] { Make("path", null, x, 0, z - 20).transform, Make("path", null, -x, 0, z - 100).transform };
 	}
 
 	static void Helicopter(float x, float z)

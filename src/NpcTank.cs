@@ -212,6 +212,10 @@ public class NpcTank : MonoBehaviour {
 			}
 			_thisTransform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _temp.eulerAngles.y, 0), Time.deltaTime * 1.5f);
+			// A boss tank leaves track marks from the SkidManager pool.
+			if(BossEnemy){
+				SkidManager.CreateBossSkid(_thisTransform.position, _thisTransform.rotation);
+			}
 		} else if (_pathPos!=null) {										// then if path is bridge to move
 			_temp = Quaternion.LookRotation(_pathPos.position - _thisTransform.position);
 			_thisTransform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);

@@ -32,6 +32,7 @@ public class SkillMissile : MonoBehaviour {
 		case GameState.Pause:
 			break;
 		case GameState.Running:
+			rayTest();
 			thisTransform.Translate(thisTransform.forward * speed * Time.deltaTime);
 			viewportPoint = Camera.mainCamera.WorldToViewportPoint(thisTransform.position);
 			// Removed once it passes the top of the view; it has no side bounds.

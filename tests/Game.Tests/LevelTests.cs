@@ -1,0 +1,202 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The jobs in a level, G1 to G13, played in the level the start builds.</summary>
+public class LevelTests
+{
+	static Transform Rig { get { return GameObject.Find("Control").transform; } }
+	static Transform Manager { get { return GameObject.FindWithTag("Manager").transform; } }
+
+	static Vector3 OnScreen(Transform t) { return Camera.main.WorldToScreenPoint(t.position); }
+
+	[Fact]
+	public void G1_ThePlaneFliesInThenFollowsTheMouse()
+	{
+		Play play = new Play();
+		play.ToLevel();
+		Assert.Equal(PlaneState.PlaneIntoScreen, PlaneMaster.planeState);
+		Renderer body = PlaneMaster.Player.transform.FindChild("body").renderer;
+		bool blinked = false;
+		for (int i = 0; i < 10; i++)
+		{
+			play.Do("run 0.0334");
+			blinked |= !body.enabled;
+		}
+		Assert.True(blinked);
+		play.Do("run 1.2");
+		Assert.Equal(PlaneState.PlaneInvincible, PlaneMaster.planeState);
+		play.Do("run 3");
+		Assert.Equal(PlaneState.PlaneWar, PlaneMaster.planeState);
+
+		float z = Rig.position.z;
+		play.Do("hold 470 300", "run 1.5");
+		Assert.True(OnScreen(PlaneMaster.Player.transform).x > 400);
+		Assert.True(Rig.position.x > 0);
+		Assert.True(Rig.position.z > z + 14);
+	}
+
+	[Fact]
+	public void G2_ThePlaneFiresThroughThePoolsAndHitsWhatItSees()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		play.Do("run 6");
+		Transform[] pooled = Manager.Cast<Transform>().Where(t => t.name == "lineBullet(Clone)").ToArray();
+		Assert.Equal(100, pooled.Length);
+		Assert.InRange(pooled.Count(t => t.gameObject.active), 1, 10);
+		Assert.NotNull(GameObject.Find("hitFlash(Clone)"));
+		Assert.True(UIManager.destroyEnemyNum > 0);
+	}
+
+	[Fact]
+	public void G3_EnemiesComeFightAndScore()
+	{
+		Play play = new Play();
+		play.Do("press newGame", "press normal", "press next", "press next", "run 1");
+		Assert.Equal(20, GameObject.Find("tankSpawner_way2").GetComponent<CreateNpcTank>().tankBlood);
+		Assert.Equal(30, GameObject.Find("npcPlaneCreater").GetComponent<NPCPlaneCreater>().blood);
+		play.Do("press begin", "run 1");
+		Assert.Null(GameObject.Find("tankSpawner_way1"));
+		Assert.Equal(30, GameObject.Find("tank(Clone)").GetComponent<NpcTank>().maxBlood);
+		play.Do("run 5");
+		Assert.Equal("Enemy", GameObject.Find("building").tag);
+		play.Do("run 2", "press store", "press buy", "press back", "press skills[3]", "run 4");
+		Assert.Equal("Dead", GameObject.Find("building").tag);
+		Assert.True(UIManager.levelEnemyNum > 2);
+		Assert.True(UIManager.destroyEnemyNum > 0);
+		Assert.True(PlaneMaster.totalScores >= 10 * UIManager.destroyEnemyNum);
+	}
+
+	[Fact]
+	public void G4_EnemyFireCostsHealth()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		int health = PlaneMaster.Health;
+		play.Do("run 3");
+		Assert.True(PlaneMaster.Health < health);
+	}
+
+	[Fact]
+	public void G5_CoinsArePulledInAndCounted()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		play.Do("run 2");
+		Assert.Equal(60, PlaneMaster.money);
+		Assert.Contains("label 30", play.Screen);
+	}
+
+	[Fact]
+	public void G6_PowerUpsInTheLeftLane()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		play.Do("hold 120 100", "run 2.5");
+		Assert.Equal(5, PlaneMaster.PowerLevel);
+		Assert.Contains("texture maxPower", play.Screen);
+		play.Do("run 1.5");
+		Assert.Equal(2, Rig.Cast<Transform>().Count(t => t.name == "wingman(Clone)"));
+		Assert.Contains("texture fensheng", play.Screen);
+		play.Do("run 1.5");
+		Assert.NotNull(GameObject.Find("skillMissile(Clone)"));
+		Assert.Contains("texture daodan", play.Screen);
+		play.Do("run 1.5");
+		Assert.Equal(PlaneState.PlaneShield, PlaneMaster.planeState);
+		Assert.Contains("texture wudi", play.Screen);
+	}
+
+	[Fact]
+	public void G7_SkillsAndTheirCooldowns()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		PlaneMaster.SkillElectronicInterference = 1;
+		PlaneMaster.SkillFission = 1;
+		PlaneMaster.SkillShield = 1;
+		play.Do("run 0.1", "press skills[0]", "press skills[2]", "press skills[4]");
+		Assert.Equal(PlaneState.PlaneShield, PlaneMaster.planeState);
+		Assert.Equal(2, GameObject.Find("Control").transform.Cast<Transform>().Count(t => t.name == "wingman(Clone)"));
+		Assert.NotNull(GameObject.Find("skillMissile(Clone)"));
+		Assert.Contains("button skills[0] (disabled)", play.Screen);
+		Assert.Contains("button skills[2] (disabled)", play.Screen);
+	}
+
+	[Fact]
+	public void G8_RigTriggersClimbAndDip()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		play.Do("run 21");
+		Assert.Equal(PowerType.NULL, PlaneMaster.powerType);
+		Assert.True(Rig.position.y > 40);
+		play.Do("run 8");
+		Assert.Equal(PowerType.FIRETYPE_LINE, PlaneMaster.powerType);
+		Assert.Equal(40, Rig.position.y, 0);
+	}
+
+	[Fact]
+	public void G9_DeathCostsALife()
+	{
+		Play play = new Play();
+		play.ToLevel();
+		play.Do("run 5");
+		PlaneMaster.ApplyDamage(1000);
+		Assert.Equal(PlaneState.PlaneDead, PlaneMaster.planeState);
+		play.Do("run 1");
+		Assert.Equal(4, PlaneMaster.Life);
+		Assert.Equal(100, PlaneMaster.Health);
+		Assert.Equal(PlaneState.PlaneIntoScreen, PlaneMaster.planeState);
+	}
+
+	[Fact]
+	public void G10_TheLevelOverMarkerEndsTheLevel()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		play.Do("run 30");
+		Assert.Equal(UIState.GameRun, UIManager.UIStated);
+		play.Do("run 15");
+		Assert.Equal(UIState.ScoreStatistics, UIManager.UIStated);
+	}
+
+	[Fact]
+	public void G11_EffectsFlashScrollAndFade()
+	{
+		Play play = new Play();
+		play.PastTutorial();
+		Vector2 offset = GameObject.Find("ground").renderer.material.mainTextureOffset;
+		play.Do("run 3");
+		Assert.NotEqual(offset.y, GameObject.Find("ground").renderer.material.mainTextureOffset.y);
+		Assert.Contains(Manager.Cast<Transform>(), t => t.name == "bossSkid(Clone)" && t.gameObject.active);
+	}
+
+	[Fact]
+	public void G12_TimeStopsWhilePaused()
+	{
+		Play play = new Play();
+		play.ToLevel();
+		play.Do("run 1", "press pause");
+		float time = Time.time;
+		play.Do("run 2");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(time, Time.time);
+	}
+
+	[Fact]
+	public void G13_ProgressLocksAndScoresAreKept()
+	{
+		string prefs = Play.PrefsFile("");
+		Play play = new Play(prefs);
+		play.ToLevel();
+		PlaneMaster.AddScores(70);
+		play.Do("run 1", "press pause", "press returnMain");
+
+		play = new Play(prefs);
+		play.Do("press highScores");
+		Assert.Contains("label 70", play.Screen);
+		play.Do("press back", "press continueGame");
+		Assert.Equal((800, 1), (PlaneMaster.money, UIManager._levelIndex));
+	}
+}
