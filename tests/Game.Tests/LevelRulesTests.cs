@@ -1,0 +1,185 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The rules the level jobs rest on.</summary>
+public class LevelRulesTests
+{
+	static Transform Manager { get { return GameObject.FindWithTag("Manager").transform; } }
+
+	static Play InWar()
+	{
+		Play play = new Play();
+		play.ToLevel();
+		play.Do("run 5");
+		Assert.Equal(PlaneState.PlaneWar, PlaneMaster.planeState);
+		return play;
+	}
+
+	[Fact]
+	public void DamageIsDodgedOrArmouredDownToAFifth()
+	{
+		InWar();
+		PlaneMaster.Health = 100;
+		PlaneMaster.Miss = -1;
+		PlaneMaster.Armoured = 2;
+		PlaneMaster.ApplyDamage(10);
+		Assert.Equal(92, PlaneMaster.Health);
+		PlaneMaster.Armoured = 9;
+		PlaneMaster.ApplyDamage(10);
+		Assert.Equal(90, PlaneMaster.Health);
+
+		PlaneMaster.Miss = 100;
+		PlaneMaster.ApplyDamage(10);
+		Assert.Equal(90, PlaneMaster.Health);
+		Assert.NotNull(GameObject.Find("miss(Clone)"));
+
+		PlaneMaster.Miss = -1;
+		PlaneMaster.planeState = PlaneState.PlaneShield;
+		PlaneMaster.ApplyDamage(10);
+		Assert.Equal(90, PlaneMaster.Health);
+	}
+
+	[Fact]
+	public void PooledBulletsGoBackAndAreReused()
+	{
+		Play play = new Play();
+		play.ToLevel();
+		PlaneMaster.powerType = PowerType.FIRST;
+		PlaneMaster.PowerLevel = 3;
+		Transform[] pool = Manager.Cast<Transform>().Where(t => t.name == "firstBullet(Clone)").ToArray();
+		BulletMaster.Instantiate(new Vector3(1, 10, 5), Quaternion.identity);
+		Assert.True(pool[0].gameObject.active);
+		Assert.Equal("firstTex[1]", pool[0].FindChild("bullet").renderer.material.mainTexture.name);
+		for (int i = 1; i < 100; i++) BulletMaster.Instantiate(Vector3.zero, Quaternion.identity);
+		Assert.All(pool, t => Assert.True(t.gameObject.active));
+		// With every bullet out, a shot is dropped.
+		BulletMaster.Instantiate(Vector3.zero, Quaternion.identity);
+
+		BulletMaster.Destroy1(pool[0].gameObject);
+		Assert.False(pool[0].gameObject.active);
+		Assert.Equal(-100, pool[0].position.z);
+		BulletMaster.Instantiate(new Vector3(2, 10, 5), Quaternion.identity);
+		Assert.True(pool[0].gameObject.active);
+		Assert.Equal(2, pool[0].position.x);
+	}
+
+	/// <summary>Runs until the plane has fired two volleys and counts the bullets of the second.</summary>
+	static int Volley(Play play, PowerType type, int level)
+	{
+		PlaneMaster.powerType = type;
+		PlaneMaster.PowerLevel = level;
+		string name = new[] { "lineBullet", "sectorBullet", "firstBullet", "ComprehensiveBullet" }[(int)type] + "(Clone)";
+		int volleys = 0;
+		for (int frame = 0; frame < 30; frame++)
+		{
+			play.Do("run 0.0334");
+			Vector3 plane = PlaneMaster.Player.transform.position;
+			int fresh = Manager.Cast<Transform>().Count(t => t.name == name && t.gameObject.active && Vector3.Distance(t.position, plane) < 2.5f);
+			if (fresh > 0 && ++volleys == 2) return fresh;
+		}
+		return 0;
+	}
+
+	[Fact]
+	public void EachPowerTypeAndLevelFiresItsPattern()
+	{
+		Play play = InWar();
+		Assert.Equal(2, Volley(play, PowerType.FIRETYPE_LINE, 2));
+		Assert.Equal(5, Volley(play, PowerType.FIRETYPE_SECTOR, 3));
+		Assert.Equal(9, Volley(play, PowerType.COMPREHENSIVE, 4));
+		Assert.Equal(1, Volley(play, PowerType.FIRST, 5));
+	}
+
+	[Fact]
+	public void FromPowerFourBulletsFlyFaster()
+	{
+		Play play = InWar();
+		PlaneMaster.PowerLevel = 3;
+		Assert.Equal(5, Step(play), 1);
+		PlaneMaster.PowerLevel = 4;
+		Assert.Equal(7.5f, Step(play), 1);
+	}
+
+	/// <summary>How far the next line bullet fired moves in its first frame.</summary>
+	static float Step(Play play)
+	{
+		Transform bullet = null;
+		while (bullet == null)
+		{
+			play.Do("run 0.0334");
+			Vector3 plane = PlaneMaster.Player.transform.position;
+			bullet = Manager.Cast<Transform>().FirstOrDefault(t => t.name == "lineBullet(Clone)" && t.gameObject.active && Vector3.Distance(t.position, plane) < 2.5f);
+		}
+		float z = bullet.position.z;
+		play.Do("run 0.0334");
+		return bullet.position.z - z;
+	}
+
+	[Fact]
+	public void SkillCooldownsCountUnderTheirOwnButtons()
+	{
+		Play play = InWar();
+		UIManager.firstGetGoldCoin = false;
+		PlaneMaster.SkillElectronicInterference = 1;
+		PlaneMaster.SkillFission = 1;
+		PlaneMaster.SkillSelfHealing = 1;
+		PlaneMaster.SkillShield = 1;
+		play.Do("run 0.1", "press skills[4]", "press skills[0]", "press skills[2]", "press skills[3]");
+		float width = 480 * 0.133f * 0.25f;
+		GUIItem[] labels = Host.Drawn.Where(i => i.kind == "label" && i.rect.y > 800 * 0.9f).ToArray();
+		Assert.Equal(new[] { "19", "19", "29", "19" }, labels.Select(l => l.text));
+		Assert.Equal(new[] { 0.311f, 0.554f, 0.796f, 0.069f }.Select(x => 480 * x + width), labels.Select(l => l.rect.x));
+		Assert.Equal(4, play.Screen.Count(l => l.StartsWith("button skills[") && l.EndsWith("(disabled)")));
+		play.Do("run 20");
+		Assert.Equal(3, play.Screen.Count(l => l.StartsWith("button skills[") && !l.EndsWith("(disabled)")));
+	}
+
+	[Fact]
+	public void TheLevelEndWaitsWhilePaused()
+	{
+		Play play = new Play();
+		play.ToLevel();
+		UIManager.firstGetGoldCoin = false;
+		play.Do("run 1", "press pause");
+		Manager.SendMessage("LevelOver");
+		play.Do("run 10");
+		Assert.Equal(UIState.GamePause, UIManager.UIStated);
+		// The wait that was running when the game paused ends first, then the 5 s.
+		play.Do("press continueGame", "run 4.5");
+		Assert.Equal(UIState.GameRun, UIManager.UIStated);
+		play.Do("run 2");
+		Assert.Equal(UIState.ScoreStatistics, UIManager.UIStated);
+		Assert.Equal(19, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TheLevelEndGivesStarsAndOpensWhatComesNext()
+	{
+		Play play = new Play();
+		play.Do("press newGame");
+		PlaneMaster.Index = 0;
+		PlaneMaster.CalculateAttribute();
+		UIManager.levelEnemyNum = 10;
+		UIManager.destroyEnemyNum = 7;
+		UIManager._levelIndex = 6;
+		UIManager.UIStated = UIState.ScoreStatistics;
+		play.Do("run 0.1");
+		Assert.Equal(3, play.Screen.Count(l => l == "label star"));
+		play.Do("press next");
+		Assert.Equal((7, 1, 1), (UIManager._levelIndex, PlaneMaster.UNPlaneLuck[1], PlaneMaster.promptPlaneLuck));
+		Assert.Contains("texture planePromptLuck", play.Screen);
+
+		UIManager._levelIndex = 15;
+		UIManager.UIStated = UIState.ScoreStatistics;
+		play.Do("run 0.1", "press next");
+		Assert.Equal(UIState.levelLuck, UIManager.UIStated);
+		Assert.Equal(16, PlayerPrefs.GetInt("levelIndex"));
+
+		UIManager._levelIndex = 18;
+		UIManager.UIStated = UIState.ScoreStatistics;
+		play.Do("run 0.1", "press next");
+		Assert.Equal(UIState.MainMenu, UIManager.UIStated);
+		Assert.Equal(0, PlayerPrefs.GetInt("isSave"));
+	}
+}
