@@ -182,4 +182,29 @@ public class LevelRulesTests
 		Assert.Equal(UIState.MainMenu, UIManager.UIStated);
 		Assert.Equal(0, PlayerPrefs.GetInt("isSave"));
 	}
+
+	[Fact]
+	public void InterferenceMissilesHurtWhatTheyPassOver()
+	{
+		Play play = InWar();
+		play.Do("run 1");
+		Building building = GameObject.Find("building").GetComponent<Building>();
+		Assert.Equal("Enemy", building.tag);
+		Transform missile = PlaneMaster.Player.GetComponent<PlaneSkill>().skillMissile;
+		Object.Instantiate(missile, Attack.CountTarget(building.transform.position, true), Quaternion.identity);
+		play.Do("run 0.0334");
+		Assert.Equal(200 - 20, building.maxBlood);
+	}
+
+	[Fact]
+	public void EnemyFireAndAwardsLieOnTheLineOfSightAtThePlanesHeight()
+	{
+		InWar();
+		Vector3 ground = new Vector3(6, 0, 90);
+		Vector3 point = Attack.CountTarget(ground, true);
+		Assert.Equal(GameObject.Find("Control").transform.position.y - 30, point.y, 3);
+		Vector3 a = Camera.main.WorldToScreenPoint(ground), b = Camera.main.WorldToScreenPoint(point);
+		Assert.Equal(a.x, b.x, 2);
+		Assert.Equal(a.y, b.y, 2);
+	}
 }

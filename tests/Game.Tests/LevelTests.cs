@@ -66,6 +66,15 @@ public class LevelTests
 		Assert.True(UIManager.levelEnemyNum > 2);
 		Assert.True(UIManager.destroyEnemyNum > 0);
 		Assert.True(PlaneMaster.totalScores >= 10 * UIManager.destroyEnemyNum);
+		Assert.Equal("Enemy", GameObject.Find("cube").tag);
+
+		play.Do("run 27");
+		Assert.Null(GameObject.Find("tankSpawner_way3"));
+		GameObject helicopter = GameObject.Find("helicopter");
+		Assert.Equal("Enemy", helicopter.tag);
+		Assert.True(helicopter.transform.position.y > 0);
+		Assert.InRange(helicopter.transform.FindChild("body").renderer.material.GetColor("_Color").a, 0.1f, 1.1f);
+		Assert.NotNull(GameObject.Find("Linghting").GetComponent<MeshCollider>());
 	}
 
 	[Fact]
@@ -116,6 +125,8 @@ public class LevelTests
 		PlaneMaster.SkillFission = 1;
 		PlaneMaster.SkillShield = 1;
 		play.Do("run 0.1", "press skills[0]", "press skills[2]", "press skills[4]");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("EnemyBullet"));
+		Assert.True(GameObject.FindWithTag("ScreenFlash").renderer.enabled);
 		Assert.Equal(PlaneState.PlaneShield, PlaneMaster.planeState);
 		Assert.Equal(2, GameObject.Find("Control").transform.Cast<Transform>().Count(t => t.name == "wingman(Clone)"));
 		Assert.NotNull(GameObject.Find("skillMissile(Clone)"));
@@ -134,6 +145,19 @@ public class LevelTests
 		play.Do("run 8");
 		Assert.Equal(PowerType.FIRETYPE_LINE, PlaneMaster.powerType);
 		Assert.Equal(40, Rig.position.y, 0);
+
+		Rig.gameObject.SendMessage("ControlStop");
+		float z = Rig.position.z;
+		play.Do("run 1");
+		Assert.Equal(z, Rig.position.z, 3);
+		Rig.gameObject.SendMessage("ControlRun");
+		play.Do("run 1");
+		Assert.Equal(z + 10, Rig.position.z, 0);
+		Vector3 pivot = Rig.position + new Vector3(20, 0, 0);
+		Rig.gameObject.SendMessage("ControlRotate", pivot);
+		play.Do("run 2");
+		Assert.NotEqual(0, Rig.rotation.eulerAngles.y);
+		Assert.True(Vector3.Distance(Rig.position, pivot) < 20);
 	}
 
 	[Fact]
@@ -167,9 +191,25 @@ public class LevelTests
 		Play play = new Play();
 		play.PastTutorial();
 		Vector2 offset = GameObject.Find("ground").renderer.material.mainTextureOffset;
-		play.Do("run 3");
+		Vector2 water = GameObject.Find("water").renderer.material.mainTextureOffset;
+		play.Do("run 0.25");
 		Assert.NotEqual(offset.y, GameObject.Find("ground").renderer.material.mainTextureOffset.y);
-		Assert.Contains(Manager.Cast<Transform>(), t => t.name == "bossSkid(Clone)" && t.gameObject.active);
+		Assert.NotEqual(water, GameObject.Find("water").renderer.material.mainTextureOffset);
+		Material sprite = GameObject.Find("lightPlan").renderer.material;
+		Assert.Equal((0.5f, 0f, 0.25f), (sprite.mainTextureOffset.x, sprite.mainTextureOffset.y, sprite.mainTextureScale.x));
+
+		MaterialFlash flash = GameObject.Find("building").GetComponent<MaterialFlash>();
+		Material body = GameObject.Find("building").transform.FindChild("body").renderer.materials[0];
+		flash.Flash();
+		Assert.Equal(Color.red.g, body.GetColor("_Color").g);
+		play.Do("run 0.2");
+		Assert.Equal(Color.white.g, body.GetColor("_Color").g);
+
+		Transform[] skids = Manager.Cast<Transform>().Where(t => t.name == "bossSkid(Clone)").ToArray();
+		Assert.Equal(70, skids.Length);
+		Assert.Contains(skids, t => t.gameObject.active);
+		play.Do("run 36");
+		Assert.DoesNotContain(skids, t => t.gameObject.active);
 	}
 
 	[Fact]
@@ -191,9 +231,12 @@ public class LevelTests
 		Play play = new Play(prefs);
 		play.ToLevel();
 		PlaneMaster.AddScores(70);
+		PlaneMaster.UNPlaneLuck[1] = 1;
+		Save.setPlaneLuck();
 		play.Do("run 1", "press pause", "press returnMain");
 
 		play = new Play(prefs);
+		Assert.Equal(1, PlaneMaster.UNPlaneLuck[1]);
 		play.Do("press highScores");
 		Assert.Contains("label 70", play.Screen);
 		play.Do("press back", "press continueGame");
