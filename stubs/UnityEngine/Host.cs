@@ -145,7 +145,7 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 				{
 					Collider col = c as Collider;
-					if (col != null && col.enabled && !col.destroyed) yield return col;
+					if (col != null && !col.destroyed) yield return col;
 				}
 			}
 		}

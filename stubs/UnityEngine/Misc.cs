@@ -137,7 +137,6 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static bool pause;
-		public static float volume = 1;
 	}
 
 	/// <summary>The phone's Java side: the activity answers getServerVale with 1 and prints every other call.</summary>

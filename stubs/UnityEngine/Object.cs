@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !(o == null); }
 		public override bool Equals(object o) { return this == o as Object; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -73,7 +72,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		readonly Transform _transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -192,7 +190,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 localPos;
 		internal Quaternion localRot = Quaternion.identity;
@@ -201,7 +199,6 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 
 		public Vector3 position
 		{
@@ -213,12 +210,6 @@ namespace UnityEngine
 		{
 			get { return _parent == null ? localRot : _parent.rotation * localRot; }
 			set { localRot = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
-		}
-
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
 		}
 
 		/// <summary>Setting the parent keeps the world position and rotation.</summary>
@@ -237,7 +228,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
+		internal Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
@@ -249,7 +240,7 @@ namespace UnityEngine
 			position += relativeTo == Space.World ? translation : rotation * translation;
 		}
 
-		public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
+		public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
 		public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -271,8 +262,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
 		internal void AttachLocal(Transform newParent)
 		{
@@ -314,7 +303,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 
 		public Coroutine StartCoroutine(string methodName)

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		/// <summary>The sphere's radius, set by the host.</summary>
 		public float radius = 1;
 

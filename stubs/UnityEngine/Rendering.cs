@@ -50,13 +50,13 @@ namespace UnityEngine
 			return _colors.TryGetValue(propertyName, out c) ? c : Color.white;
 		}
 		public void SetTextureOffset(string propertyName, Vector2 offset) { _offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName)
+		internal Vector2 GetTextureOffset(string propertyName)
 		{
 			Vector2 v;
 			return _offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
 		}
 		public void SetTextureScale(string propertyName, Vector2 scale) { _scales[propertyName] = scale; }
-		public Vector2 GetTextureScale(string propertyName)
+		internal Vector2 GetTextureScale(string propertyName)
 		{
 			Vector2 v;
 			return _scales.TryGetValue(propertyName, out v) ? v : new Vector2(1, 1);
@@ -126,7 +126,7 @@ namespace UnityEngine
 	/// <summary>A perspective camera looking along its transform's forward.</summary>
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
+		internal float fieldOfView = 60;
 
 		/// <summary>The active camera tagged MainCamera.</summary>
 		public static Camera main

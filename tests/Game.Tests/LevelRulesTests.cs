@@ -47,7 +47,7 @@ public class LevelRulesTests
 		play.ToLevel();
 		PlaneMaster.powerType = PowerType.FIRST;
 		PlaneMaster.PowerLevel = 3;
-		Transform[] pool = Manager.Cast<Transform>().Where(t => t.name == "firstBullet(Clone)").ToArray();
+		Transform[] pool = Play.Children(Manager).Where(t => t.name == "firstBullet(Clone)").ToArray();
 		BulletMaster.Instantiate(new Vector3(1, 10, 5), Quaternion.identity);
 		Assert.True(pool[0].gameObject.active);
 		Assert.Equal("firstTex[1]", pool[0].FindChild("bullet").renderer.material.mainTexture.name);
@@ -75,7 +75,7 @@ public class LevelRulesTests
 		{
 			play.Do("run 0.0334");
 			Vector3 plane = PlaneMaster.Player.transform.position;
-			int fresh = Manager.Cast<Transform>().Count(t => t.name == name && t.gameObject.active && Vector3.Distance(t.position, plane) < 2.5f);
+			int fresh = Play.Children(Manager).Count(t => t.name == name && t.gameObject.active && Vector3.Distance(t.position, plane) < 2.5f);
 			if (fresh > 0 && ++volleys == 2) return fresh;
 		}
 		return 0;
@@ -109,7 +109,7 @@ public class LevelRulesTests
 		{
 			play.Do("run 0.0334");
 			Vector3 plane = PlaneMaster.Player.transform.position;
-			bullet = Manager.Cast<Transform>().FirstOrDefault(t => t.name == "lineBullet(Clone)" && t.gameObject.active && Vector3.Distance(t.position, plane) < 2.5f);
+			bullet = Play.Children(Manager).FirstOrDefault(t => t.name == "lineBullet(Clone)" && t.gameObject.active && Vector3.Distance(t.position, plane) < 2.5f);
 		}
 		float z = bullet.position.z;
 		play.Do("run 0.0334");

@@ -42,7 +42,7 @@ public class LevelTests
 		Play play = new Play();
 		play.PastTutorial();
 		play.Do("run 6");
-		Transform[] pooled = Manager.Cast<Transform>().Where(t => t.name == "lineBullet(Clone)").ToArray();
+		Transform[] pooled = Play.Children(Manager).Where(t => t.name == "lineBullet(Clone)").ToArray();
 		Assert.Equal(100, pooled.Length);
 		Assert.InRange(pooled.Count(t => t.gameObject.active), 1, 10);
 		Assert.NotNull(GameObject.Find("hitFlash(Clone)"));
@@ -106,7 +106,7 @@ public class LevelTests
 		Assert.Equal(5, PlaneMaster.PowerLevel);
 		Assert.Contains("texture maxPower", play.Screen);
 		play.Do("run 1.5");
-		Assert.Equal(2, Rig.Cast<Transform>().Count(t => t.name == "wingman(Clone)"));
+		Assert.Equal(2, Play.Children(Rig).Count(t => t.name == "wingman(Clone)"));
 		Assert.Contains("texture fensheng", play.Screen);
 		play.Do("run 1.5");
 		Assert.NotNull(GameObject.Find("skillMissile(Clone)"));
@@ -128,7 +128,7 @@ public class LevelTests
 		Assert.Empty(GameObject.FindGameObjectsWithTag("EnemyBullet"));
 		Assert.True(GameObject.FindWithTag("ScreenFlash").renderer.enabled);
 		Assert.Equal(PlaneState.PlaneShield, PlaneMaster.planeState);
-		Assert.Equal(2, GameObject.Find("Control").transform.Cast<Transform>().Count(t => t.name == "wingman(Clone)"));
+		Assert.Equal(2, Play.Children(Rig).Count(t => t.name == "wingman(Clone)"));
 		Assert.NotNull(GameObject.Find("skillMissile(Clone)"));
 		Assert.Contains("button skills[0] (disabled)", play.Screen);
 		Assert.Contains("button skills[2] (disabled)", play.Screen);
@@ -205,7 +205,7 @@ public class LevelTests
 		play.Do("run 0.2");
 		Assert.Equal(Color.white.g, body.GetColor("_Color").g);
 
-		Transform[] skids = Manager.Cast<Transform>().Where(t => t.name == "bossSkid(Clone)").ToArray();
+		Transform[] skids = Play.Children(Manager).Where(t => t.name == "bossSkid(Clone)").ToArray();
 		Assert.Equal(70, skids.Length);
 		Assert.Contains(skids, t => t.gameObject.active);
 		play.Do("run 36");

@@ -48,6 +48,11 @@ public class Play
 
 	public string[] Screen { get { return Player.Do("screen").Split('\n'); } }
 
+	public static Transform[] Children(Transform parent)
+	{
+		return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray();
+	}
+
 	public GUIItem Drawn(string text) { return Host.Drawn.First(i => i.text == text); }
 
 	/// <summary>From the main menu through level select, plane select and loading into level 1.</summary>
