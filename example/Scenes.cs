@@ -433,20 +433,26 @@ public static class Scenes
 
 	static void Building(float x, float z, params Transform[] awards)
 	{
-		GameObject go = Make("building", null, x, 0, z);
-		Solid(go, 3, true);
+		Building b = Turret(Make("building", null, x, 0, z), 3, 1);
+		b.awardPrefab = awards;
+		b.enabled = false;
+	}
+
+	/// <summary>A Building: it opens, fires through its Attack and tags itself Dead when destroyed or past mid-screen.</summary>
+	static Building Turret(GameObject go, float radius, float interval)
+	{
+		Solid(go, radius, true);
 		GameObject anima = Make("animaBuilding", go.transform, 0, 0, 0);
 		anima.AddComponent<Animation>();
 		GameObject body = Body(go.transform, "body");
 		Flash(go, body);
-		Gun(go, 1);
+		Gun(go, interval);
 		Building b = Add<Building>(go);
 		b.animaBuilding = anima.transform;
 		b.brokenBody = new[] { body.transform };
 		b.explodeParticles = explosion;
 		b.explodeSoundEffect = explodeSound;
-		b.awardPrefab = awards;
-		b.enabled = false;
+		return b;
 	}
 
 	/// <summary>The train with its two turrets, each a Building that tags itself Dead when destroyed.</summary>
@@ -458,18 +464,7 @@ public static class Scenes
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject turret = Make("turret" + i, go.transform, 0, 1, i == 0 ? 3 : -3);
-			Solid(turret, 1.5f, true);
-			GameObject anima = Make("animaBuilding", turret.transform, 0, 0, 0);
-			anima.AddComponent<Animation>();
-			GameObject body = Body(turret.transform, "body");
-			Flash(turret, body);
-			Gun(turret, 1.5f);
-			Building b = Add<Building>(turret);
-			b.maxBlood = 60;
-			b.animaBuilding = anima.transform;
-			b.brokenBody = new[] { body.transform };
-			b.explodeParticles = explosion;
-			b.explodeSoundEffect = explodeSound;
+			Turret(turret, 1.5f, 1.5f).maxBlood = 60;
 			turrets[i] = turret.transform;
 		}
 		MinTrain train = Add<MinTrain>(go);
