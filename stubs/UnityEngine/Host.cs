@@ -553,7 +553,7 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.done);
 		}
 
-		/// <summary>Overlapping colliders of different bodies: OnTriggerEnter in the first frame, then OnTriggerStay.</summary>
+		/// <summary>Overlapping colliders: OnTriggerEnter in the first frame, then OnTriggerStay.</summary>
 		static void Triggers()
 		{
 			List<Collider> all = new List<Collider>(Colliders());
@@ -563,8 +563,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (a.transform.root == b.transform.root || !Collider.Overlap(a, b)) continue;
-					now.Add((a, b));
+					if (Collider.Overlap(a, b)) now.Add((a, b));
 				}
 			}
 			foreach ((Collider a, Collider b) in now)
