@@ -114,7 +114,7 @@ namespace UnityEngine
 			}
 			building = makingPrefab = false;
 			frame = 0;
-			Time.scaled = Time.real = 0;
+			Time.scaled = Time.real = Time.delta = 0;
 			Time.timeScale = 1;
 			Input.held = false;
 			Input.down = KeyCode.None;
@@ -492,7 +492,8 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.real += Time.frameTime;
-			Time.scaled += Time.deltaTime;
+			Time.delta = Time.frameTime * Time.timeScale;
+			Time.scaled += Time.delta;
 			Starts();
 			Phase("FixedUpdate");
 			Starts();

@@ -10,10 +10,10 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static float frameTime = 1f / 30;
-		internal static float scaled, real;
+		internal static float scaled, real, delta;
 		public static float timeScale = 1;
-		/// <summary>The frame time times timeScale, so 0 while paused.</summary>
-		public static float deltaTime { get { return frameTime * timeScale; } }
+		/// <summary>The frame time times timeScale as it was when the frame began, so 0 while paused.</summary>
+		public static float deltaTime { get { return delta; } }
 		public static float time { get { return scaled; } }
 		public static float realtimeSinceStartup { get { return real; } }
 	}

@@ -26,7 +26,7 @@ public class LevelTests
 		Assert.True(blinked);
 		play.Do("run 1.2");
 		Assert.Equal(PlaneState.PlaneInvincible, PlaneMaster.planeState);
-		play.Do("run 3");
+		play.Do("run 3.1");
 		Assert.Equal(PlaneState.PlaneWar, PlaneMaster.planeState);
 
 		float z = Rig.position.z;
