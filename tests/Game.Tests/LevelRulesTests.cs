@@ -19,7 +19,7 @@ public class LevelRulesTests
 	[Fact]
 	public void DamageIsDodgedOrArmouredDownToAFifth()
 	{
-		InWar();
+		Play play = InWar();
 		PlaneMaster.Health = 100;
 		PlaneMaster.Miss = -1;
 		PlaneMaster.Armoured = 2;
@@ -38,6 +38,14 @@ public class LevelRulesTests
 		PlaneMaster.planeState = PlaneState.PlaneShield;
 		PlaneMaster.ApplyDamage(10);
 		Assert.Equal(90, PlaneMaster.Health);
+
+		// Touching an enemy costs a tenth of the maximum.
+		PlaneMaster.planeState = PlaneState.PlaneWar;
+		PlaneMaster.Armoured = 0;
+		Transform tank = Object.FindObjectsOfType<NpcTank>().First(t => t.tag == "Enemy").transform;
+		tank.position = PlaneMaster.Player.transform.position;
+		play.Do("run 0.0334");
+		Assert.Equal(80, PlaneMaster.Health);
 	}
 
 	[Fact]

@@ -128,6 +128,7 @@ public class LevelTests
 		Assert.Empty(GameObject.FindGameObjectsWithTag("EnemyBullet"));
 		Assert.True(GameObject.FindWithTag("ScreenFlash").renderer.enabled);
 		Assert.Equal(PlaneState.PlaneShield, PlaneMaster.planeState);
+		Assert.NotNull(GameObject.Find("healEffect(Clone)"));
 		Assert.Equal(2, Play.Children(Rig).Count(t => t.name == "wingman(Clone)"));
 		Assert.NotNull(GameObject.Find("skillMissile(Clone)"));
 		Assert.Contains("button skills[0] (disabled)", play.Screen);
