@@ -215,4 +215,16 @@ public class LevelRulesTests
 		Assert.Equal(a.x, b.x, 2);
 		Assert.Equal(a.y, b.y, 2);
 	}
+
+	[Fact]
+	public void AClimbEndingDuringADipLeavesTheDipToRunOut()
+	{
+		Play play = InWar();
+		GameObject rig = GameObject.Find("Control");
+		rig.SendMessage("ControlUp");
+		play.Do("run 2");
+		rig.SendMessage("ControlDown");
+		play.Do("run 6");
+		Assert.Equal(40, rig.transform.position.y, 0);
+	}
 }
