@@ -105,6 +105,15 @@ public static class Scenes
 		return c;
 	}
 
+	/// <summary>An enemy the plane can shoot: a collider on layer 8 and a body that flashes when hit.</summary>
+	static GameObject Target(GameObject go, float radius)
+	{
+		Solid(go, radius, true);
+		GameObject body = Body(go.transform, "body");
+		Flash(go, body);
+		return body;
+	}
+
 	static MaterialFlash Flash(GameObject go, params GameObject[] body)
 	{
 		MaterialFlash flash = Add<MaterialFlash>(go);
@@ -441,11 +450,9 @@ public static class Scenes
 	/// <summary>A Building: it opens, fires through its Attack and tags itself Dead when destroyed or past mid-screen.</summary>
 	static Building Turret(GameObject go, float radius, float interval)
 	{
-		Solid(go, radius, true);
+		GameObject body = Target(go, radius);
 		GameObject anima = Make("animaBuilding", go.transform, 0, 0, 0);
 		anima.AddComponent<Animation>();
-		GameObject body = Body(go.transform, "body");
-		Flash(go, body);
 		Gun(go, interval);
 		Building b = Add<Building>(go);
 		b.animaBuilding = anima.transform;
@@ -518,21 +525,15 @@ public static class Scenes
 	{
 		// It waits below the ground, rises to the plane's height and fades in as it becomes a target.
 		GameObject go = Make("helicopter", null, x, -110, z);
-		Solid(go, 2, true);
-		GameObject body = Body(go.transform, "body");
-		Flash(go, body);
 		helicopter h = Add<helicopter>(go);
-		h.plane = body;
+		h.plane = Target(go, 2);
 		h.explode = explosion;
 	}
 
 	static void Cube(float x, float z)
 	{
 		GameObject go = Make("cube", null, x, 10, z);
-		Solid(go, 1.5f, true);
-		GameObject body = Body(go.transform, "body");
-		body.renderer.enabled = false;
-		Flash(go, body);
+		Target(go, 1.5f).renderer.enabled = false;
 		cube c = Add<cube>(go);
 		c.awardPrefab = fullPowers[(int)type.fensheng];
 		c.explode = explosion;
@@ -548,10 +549,7 @@ public static class Scenes
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject end = Make("linghtingPoint" + i, go.transform, i == 0 ? -2 : 2, 0, 0);
-			Solid(end, 1.5f, true);
-			GameObject body = Body(end.transform, "body");
-			body.renderer.enabled = false;
-			Flash(end, body);
+			Target(end, 1.5f).renderer.enabled = false;
 			LinghtingPoint p = Add<LinghtingPoint>(end);
 			p.awardPrefab = fullPowers[(int)type.daodan];
 			p.enabled = false;

@@ -76,7 +76,7 @@ namespace UnityEngine
 		{
 			this.name = name;
 			_transform = new Transform();
-			_transform.gameObject = this;
+			_transform.owner = this;
 			components.Add(_transform);
 			Engine.Created(this);
 		}
@@ -175,7 +175,7 @@ namespace UnityEngine
 	{
 		internal GameObject owner;
 
-		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
+		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
