@@ -102,8 +102,8 @@ public class PlaneMaster : MonoBehaviour {
 	public static void CalculateAttribute() {
 		switch(Index) {
 		case 0:
-			// Callers must rerun this after any change to PowerLevel or attributes. PlaneBirth
-			// does so.
+			// Callers must rerun this after any change to PowerLevel or attributes. PlaneBirth,
+			// PowerUp and the full-power pickup do so.
 			Power = (int) (_attribute[Index].POW * PowerLevel);
 			Miss = (int) (_attribute[Index].DEX * 6);
 			Armoured = (int) (_attribute[Index].DEF * 2);
@@ -226,6 +226,7 @@ public class PlaneMaster : MonoBehaviour {
 		if(PowerLevel<5) {
 			PowerLevel++;
 			money -= propPrice[0] + (PowerLevel-1)*200;
+			CalculateAttribute();
 			return true;
 		}
 		return false;
@@ -254,6 +255,7 @@ public class PlaneMaster : MonoBehaviour {
 	public void PowerLevelFullPower() {
 		realPowerLevel = PowerLevel;
 		PowerLevel = fullPower;
+		CalculateAttribute();
 		// The call is made on the instance because Invoke needs a live MonoBehaviour.
 		Invoke("FullPowerTimer",fullPowerDuration);
 	}
@@ -262,6 +264,7 @@ public class PlaneMaster : MonoBehaviour {
 	private void FullPowerTimer() {
 		CancelInvoke("FullPowerTimer");
 		PowerLevel = realPowerLevel;
+		CalculateAttribute();
 	}
 	
 	

@@ -177,11 +177,13 @@ public class Save : MonoBehaviour
 	}
 	
     /// <summary>
-    /// Puts totalScores into slot 10, sorts all 11 descending, and stores only the top 10, so the
-    /// lowest drops off. Example: scores 50,30,…,0 with a run of 40 become 50,40,30,…
+    /// Loads the stored table, puts totalScores into slot 10, sorts all 11 descending, and stores
+    /// only the top 10, so the lowest drops off. Example: scores 50,30,…,0 with a run of 40 become
+    /// 50,40,30,…
     /// </summary>
     static public void setIntegral()
     {
+	    getIntegral();
 	    integral[10] = PlaneMaster.totalScores;
 	    
 	    for(int a = 0 ; a < 10; a++)

@@ -187,6 +187,8 @@ public class UIManager : MonoBehaviour {
 		_difficulty[0] = true;
 		_difficulty[1] = false;
 		_difficulty[2] = false;
+		Master.gamelevel = GameLevel.easy;
+		Master.facilityValue = 1.0f;
 		_pageTouch[0] = true;
 		_pageTouch[1] = false;
 		_pageTouch[2] = false;
@@ -792,6 +794,8 @@ public class UIManager : MonoBehaviour {
 			_difficulty[0] = true;
 			_difficulty[1] = false;
 			_difficulty[2] = false;
+			Master.gamelevel = GameLevel.easy;
+			Master.facilityValue = 1.0f;
 		}
 		//下一步
 		GUI.enabled = _levelLock[_levelTitleIndex * 3];

@@ -103,7 +103,7 @@ public class LevelTests
 		Play play = new Play();
 		play.PastTutorial();
 		play.Do("hold 120 100", "run 2.5");
-		Assert.Equal(5, PlaneMaster.PowerLevel);
+		Assert.Equal((5, 5 * PlaneMaster.GetAttribute().POW), (PlaneMaster.PowerLevel, PlaneMaster.Power));
 		Assert.Contains("texture maxPower", play.Screen);
 		play.Do("run 1.5");
 		Assert.Equal(2, Play.Children(Rig).Count(t => t.name == "wingman(Clone)"));
@@ -238,9 +238,11 @@ public class LevelTests
 
 		play = new Play(prefs);
 		Assert.Equal(1, PlaneMaster.UNPlaneLuck[1]);
-		play.Do("press highScores");
-		Assert.Contains("label 70", play.Screen);
-		play.Do("press back", "press continueGame");
+		play.Do("press continueGame");
 		Assert.Equal((800, 1), (PlaneMaster.money, UIManager._levelIndex));
+		play.Do("run 1", "press begin");
+		PlaneMaster.AddScores(50);
+		play.Do("run 1", "press pause", "press returnMain", "press highScores");
+		Assert.Equal(new[] { "label 70", "label 50", "label 0" }, play.Screen.Where(l => l.StartsWith("label ")).Take(3));
 	}
 }

@@ -132,10 +132,12 @@ public class MenuTests
 		play.Do("press leftArrow", "press hard");
 		Assert.Equal((GameLevel.hard, 2f), (Master.gamelevel, Master.facilityValue));
 		Assert.Contains("button hard [difficulty[5]]", play.Screen);
-		play.Do("press next");
+		play.Do("press back", "press newGame", "press next");
 		Assert.Equal(UIState.SelectPlane, UIManager.UIStated);
 		Assert.Equal(800, PlaneMaster.money);
 		Assert.NotNull(GameObject.FindWithTag("SelectPlaneCamera"));
+		play.Do("press next", "run 1", "press begin", "run 1");
+		Assert.Equal(20, GameObject.Find("tank(Clone)").GetComponent<NpcTank>().maxBlood);
 	}
 
 	[Fact]
@@ -194,8 +196,10 @@ public class MenuTests
 		Assert.Equal(4, play.Screen.Count(l => l == "button buy"));
 		play.Do("press pageProp");
 		Assert.Equal(new[] { "button buy", "button buy (disabled)" }, play.Screen.Where(l => l.StartsWith("button buy")));
+		int power = PlaneMaster.Power;
 		play.Do("press buy");
 		Assert.Equal((2, 0), (PlaneMaster.PowerLevel, PlaneMaster.money));
+		Assert.True(PlaneMaster.Power > power);
 		play.Do("press pageSkill");
 		Assert.Equal(4, play.Screen.Count(l => l == "button buy (disabled)"));
 		play.Do("press back");
