@@ -292,7 +292,7 @@ public static class Scenes
 			t.smokingParticle = smoke.transform;
 			t.brokenBody = new[] { hull.transform, turret.transform };
 			Flash(go, hull, turret);
-			Gun(go, 2);
+			Gun(go, 4);
 			return go;
 		});
 		skid = Host.Prefab(() =>
@@ -356,16 +356,16 @@ public static class Scenes
 	// ------------------------------------------------------------------ scenes 1 to 18: the levels
 
 	/// <summary>
-	/// The rig flies along +z at 10 a second, 40 above the ground; the plane flies 30 below it and the
-	/// camera, 15 ahead of it, looks straight down, so the screen shows the ground from 8 behind the
-	/// rig to 38 ahead of it.
+	/// The rig flies along +z at Control's own 3 a second, 40 above the ground; the plane flies 30
+	/// below it and the camera, 60 above it and 44 ahead, looks straight down, so the screen shows the
+	/// ground from 14 behind the rig to 102 ahead of it, and the plane flies in from the bottom edge.
 	/// </summary>
 	static void BuildLevel()
 	{
 		GameObject rig = Make("Control", null, 0, 40, 0);
 		rig.tag = "Control";
-		Add<Control>(rig).ForwardSpeed = 10;
-		GameObject eye = Make("Main Camera", rig.transform, 0, 0, 15);
+		Add<Control>(rig);
+		GameObject eye = Make("Main Camera", rig.transform, 0, 60, 44);
 		eye.tag = "MainCamera";
 		eye.transform.rotation = Quaternion.Euler(90, 0, 0);
 		eye.AddComponent<Camera>();
@@ -403,33 +403,36 @@ public static class Scenes
 		planeSpawner.tag = "npcCreate";
 		Add<NPCPlaneCreater>(planeSpawner);
 
-		Coin(0, 80);
-		Coin(0, 90);
+		Coin(0, 38);
+		Coin(0, 42);
 		// Pickups off screen when the level starts remove themselves 15 s later, so these come early.
-		float z = 100;
+		float z = 46.5f;
 		foreach (GameObject power in fullPowers)
 		{
-			Instantiate(power, -5, 10, z);
-			z += 15;
+			Instantiate(power, -14, 10, z);
+			z += 4.5f;
 		}
 
-		Building(-6, 100, coin.transform, fullPowers[(int)type.maxpower].transform);
-		Train(6, -30);
-		TankSpawner(CreateNpcTank.CreatWay.way1, -5, 60, 40, -40);
-		TankSpawner(CreateNpcTank.CreatWay.way2, 0, 160, 140, 60);
-		TankSpawner(CreateNpcTank.CreatWay.way3, -4, 250, 230, 150);
-		BossTank(4, 230);
-		Cube(2, 200);
-		// The plane climbs and dips with the rig from about 26 s to 35 s, over nothing at its height;
+		Building(-6, 75, coin.transform, fullPowers[(int)type.maxpower].transform);
+		TankSpawner(CreateNpcTank.CreatWay.way1, 0, 90, 80, 0);
+		TankSpawner(CreateNpcTank.CreatWay.way2, 8, 130, 110, 40);
+		TankSpawner(CreateNpcTank.CreatWay.way3, -8, 150, 130, 60);
+		BossTank(6, 95);
+		Cube(8, 120);
+		Helicopter(0, 167);
+		// The plane climbs and dips with the rig from about 26 s to 36 s, over nothing at its height;
 		// the dip starts once the climb is over, since each puts back the power type it found.
-		RigTrigger<ControlUp>(0, 300);
-		RigTrigger<ControlDown>(0, 440);
-		Helicopter(3, 480);
-		LightningPair(0, 500);
-		LightningHazard(-6, 540);
+		RigTrigger<ControlUp>(0, 178);
+		RigTrigger<ControlDown>(0, 286);
+		// The train comes up from far behind and passes mid-screen after the dip, since each rig move
+		// carries the rig 60 ahead and would drop the slowed train below mid-screen, where its turrets
+		// close and it pays out unshot; slowed to Control's speed, it keeps pace near the top.
+		Train(10, -464);
+		LightningPair(0, 300);
+		LightningHazard(-8, 320);
 
-		// The rig triggers each carry it some 60 further, so this comes on screen after 40 s.
-		GameObject end = Make("levelOver", null, 0, 0, 570);
+		// This comes on screen after 40 s.
+		GameObject end = Make("levelOver", null, 0, 0, 340);
 		Add<LevelOver>(end);
 	}
 
@@ -442,7 +445,7 @@ public static class Scenes
 
 	static void Building(float x, float z, params Transform[] awards)
 	{
-		Building b = Turret(Make("building", null, x, 0, z), 3, 1);
+		Building b = Turret(Make("building", null, x, 0, z), 3, 3);
 		b.awardPrefab = awards;
 		b.enabled = false;
 	}
@@ -471,7 +474,7 @@ public static class Scenes
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject turret = Make("turret" + i, go.transform, 0, 1, i == 0 ? 3 : -3);
-			Turret(turret, 1.5f, 1.5f).maxBlood = 60;
+			Turret(turret, 3, 3).maxBlood = 60;
 			turrets[i] = turret.transform;
 		}
 		MinTrain train = Add<MinTrain>(go);
@@ -518,15 +521,18 @@ public static class Scenes
 		boss._isAttack = true;
 		boss.maxBlood = 80;
 		boss.scores = 50;
-		boss.path = new[] { Make("path", null, x, 0, z - 20).transform, Make("path", null, -x, 0, z - 100).transform };
+		boss.path = new[] { Make("path", null, x, 0, z - 7).transform, Make("path", null, 0, 0, z - 20).transform };
 	}
 
 	static void Helicopter(float x, float z)
 	{
-		// It waits below the ground, rises to the plane's height and fades in as it becomes a target.
-		GameObject go = Make("helicopter", null, x, -110, z);
+		// It waits below the ground. It moves along its own axes, so its pitch turns its path twice:
+		// it rises nearly straight up to above the plane's height, on screen, and fades in there as it
+		// becomes a target.
+		GameObject go = Make("helicopter", null, x, -134, z);
+		go.transform.rotation = Quaternion.Euler(13.3f, 0, 0);
 		helicopter h = Add<helicopter>(go);
-		h.plane = Target(go, 2);
+		h.plane = Target(go, 3);
 		h.explode = explosion;
 	}
 

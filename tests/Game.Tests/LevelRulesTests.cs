@@ -220,6 +220,8 @@ public class LevelRulesTests
 	public void AClimbEndingDuringADipLeavesTheDipToRunOut()
 	{
 		Play play = InWar();
+		// The layout's own climb would come on screen while the rig is up.
+		Object.Destroy(GameObject.Find("ControlUp"));
 		GameObject rig = GameObject.Find("Control");
 		rig.SendMessage("ControlUp");
 		play.Do("run 2");

@@ -33,7 +33,7 @@ public class LevelTests
 		play.Do("hold 470 300", "run 1.5");
 		Assert.True(OnScreen(PlaneMaster.Player.transform).x > 400);
 		Assert.True(Rig.position.x > 0);
-		Assert.True(Rig.position.z > z + 14);
+		Assert.True(Rig.position.z > z + 4);
 	}
 
 	[Fact]
@@ -68,14 +68,35 @@ public class LevelTests
 		Assert.True(PlaneMaster.totalScores >= 10 * UIManager.destroyEnemyNum);
 		Assert.Equal("Enemy", GameObject.Find("cube").tag);
 
-		play.Do("run 27");
-		Assert.Null(GameObject.Find("tankSpawner_way3"));
-		GameObject helicopter = GameObject.Find("helicopter");
+		// The helicopter rises onto the screen as a target, where the plane shoots it down.
+		play.Do("run 7.5");
+		Transform helicopter = GameObject.Find("helicopter").transform;
 		Assert.Equal("Enemy", helicopter.tag);
-		Assert.True(helicopter.transform.position.y > 0);
-		Assert.InRange(helicopter.transform.FindChild("body").renderer.material.GetColor("_Color").a, 0.1f, 1.1f);
+		Assert.InRange(OnScreen(helicopter).y, 0, 800);
+		Assert.True(helicopter.position.y > 0);
+		Assert.InRange(helicopter.FindChild("body").renderer.material.GetColor("_Color").a, 0.1f, 1.1f);
+		play.Do("run 2");
+		Assert.Null(GameObject.Find("helicopter"));
+		play.Do("run 15");
+		Assert.Null(GameObject.Find("tankSpawner_way3"));
 		Assert.NotNull(GameObject.Find("Linghting").GetComponent<MeshCollider>());
+
+		// The unshot train keeps pace above mid-screen with both turrets firing, and never pays out.
+		play.Do("run 7");
+		Transform[] turrets = { GameObject.Find("turret0").transform, GameObject.Find("turret1").transform };
+		Assert.All(turrets, t => Assert.Equal("Enemy", t.tag));
+		Assert.InRange(OnScreen(turrets[1]).y, 400, 800);
+
+		// Shot down in its lane, it pays out.
+		play = new Play();
+		play.PastTutorial();
+		play.Do("run 28", "hold 317 80");
+		(int, int, int) before = (PlaneMaster.totalScores, UIManager.destroyEnemyNum, Coins());
+		play.Do("run 5");
+		Assert.Equal((before.Item1 + 30, before.Item2 + 1, before.Item3 + 2), (PlaneMaster.totalScores, UIManager.destroyEnemyNum, Coins()));
 	}
+
+	static int Coins() { return Object.FindObjectsOfType<Prop_GoldCoin>().Length; }
 
 	[Fact]
 	public void G4_EnemyFireCostsHealth()
@@ -153,7 +174,7 @@ public class LevelTests
 		Assert.Equal(z, Rig.position.z, 3);
 		Rig.gameObject.SendMessage("ControlRun");
 		play.Do("run 1");
-		Assert.Equal(z + 10, Rig.position.z, 0);
+		Assert.Equal(z + 3, Rig.position.z, 0);
 		Vector3 pivot = Rig.position + new Vector3(20, 0, 0);
 		Rig.gameObject.SendMessage("ControlRotate", pivot);
 		play.Do("run 2");
