@@ -421,7 +421,7 @@ public static class Scenes
 		Cube(8, 120);
 		Helicopter(0, 167);
 		// The plane climbs and dips with the rig from about 26 s to 36 s, over nothing at its height;
-		// the dip starts once the climb is over, since each puts back the power type it found.
+		// the dip starts once the climb is over.
 		RigTrigger<ControlUp>(0, 178);
 		RigTrigger<ControlDown>(0, 286);
 		// The train comes up from far behind and passes mid-screen after the dip, since each rig move

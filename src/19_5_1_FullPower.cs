@@ -50,20 +50,20 @@ public class FullPower : MonoBehaviour {
 						Destroy(this.gameObject);
 						break;
 					case type.fensheng:
-						temp = PlaneMaster.SkillFission;
+						temp = SavedLevel(PlaneMaster.SkillFission);
 						PlaneMaster.SkillFission = 5;
 						
 						StartCoroutine("fensheng");
 						UIManager.showFensheng = true;
 						break;
 					case type.daodan:
-						temp = PlaneMaster.SkillElectronicInterference;
+						temp = SavedLevel(PlaneMaster.SkillElectronicInterference);
 						PlaneMaster.SkillElectronicInterference = 5;
 						StartCoroutine("daodan");
 						UIManager.showDaodan = true;
 					break;
 					case type.wudi:
-						temp = PlaneMaster.SkillShield;
+						temp = SavedLevel(PlaneMaster.SkillShield);
 						PlaneMaster.SkillShield = 5;
 						StartCoroutine("wudi");
 						UIManager.showWudi = true;
@@ -79,6 +79,20 @@ public class FullPower : MonoBehaviour {
 			}
 			break;
 		}
+	}
+	
+	/// <summary>
+	/// The level to put back: a pickup of the same type that is still running has raised it
+	/// already, so the level that pickup saved is taken.
+	/// </summary>
+	int SavedLevel(int level)
+	{
+		foreach(FullPower other in FindObjectsOfType<FullPower>())
+		{
+			if(other != this && other.t == t && other.isStart)
+				return other.temp;
+		}
+		return level;
 	}
 	
 	IEnumerator fensheng()

@@ -60,6 +60,14 @@ public class BulletMaster : MonoBehaviour {
         _firstTex = firstTex;
         _sectorTex = sectorTex;
         _ComprehensiveTex = ComprehensiveTex;
+        // A pool made by an earlier load of this scene is freed before the new one replaces it.
+        foreach (GameObject[] pool in new GameObject[][] { _lineBullets, _sectorBullets, _firstBullets, ComprehensiveBullets })
+        {
+            foreach (GameObject bullet in pool)
+            {
+                if (bullet != null) Destroy(bullet);
+            }
+        }
         for (int i = 0; i < _lineBullets.Length; i++)
         {
             // Pooled bullets wait inactive at z = -100.

@@ -35,7 +35,7 @@ public class Control : MonoBehaviour
             case GameState.Ready:
                 break;
             case GameState.Running:
-                thisTransform.Translate(thisTransform.forward * Time.deltaTime * ForwardSpeed);
+                thisTransform.Translate(thisTransform.forward * Time.deltaTime * ForwardSpeed, Space.World);
                 if (!this._player)
                 {
                     _player = GameObject.FindGameObjectWithTag("Player");
@@ -53,7 +53,7 @@ public class Control : MonoBehaviour
                         if (this._translate > -5)
                         {
                             _translate -= Time.deltaTime * 15;
-                            _camera.Translate(-thisTransform.right.normalized * 15 * Time.deltaTime);
+                            _camera.Translate(-thisTransform.right.normalized * 15 * Time.deltaTime, Space.World);
                         }
                     }
                     if (point.x > Screen.width * 0.85f)
@@ -61,7 +61,7 @@ public class Control : MonoBehaviour
                         if (this._translate < 5)
                         {
                             _translate += Time.deltaTime * 15;
-                            _camera.Translate(thisTransform.right.normalized * 15 * Time.deltaTime);
+                            _camera.Translate(thisTransform.right.normalized * 15 * Time.deltaTime, Space.World);
                         }
                     }
                   
@@ -74,7 +74,7 @@ public class Control : MonoBehaviour
                     {
                         // For 4 s after ControlRotate the rig is also pulled toward the pivot, one
                         // tenth of the gap per second.
-                        thisTransform.Translate((-thisTransform.position + this.RotatePoint) * Time.deltaTime * 0.1f);
+                        thisTransform.Translate((-thisTransform.position + this.RotatePoint) * Time.deltaTime * 0.1f, Space.World);
                     }
                 }
                 if (down)
@@ -97,7 +97,7 @@ public class Control : MonoBehaviour
                         downTime = 0;
                     }
                     thisTransform.Translate(Vector3.up * -downTemp * Time.deltaTime);
-                    thisTransform.Translate(thisTransform.forward * downTemp * Time.deltaTime);
+                    thisTransform.Translate(thisTransform.forward * downTemp * Time.deltaTime, Space.World);
                 }
                 if (up)
                 {
@@ -117,7 +117,7 @@ public class Control : MonoBehaviour
                         upTime = 0;
                     }
                     thisTransform.Translate(Vector3.up * upTemp * Time.deltaTime);
-                    thisTransform.Translate(thisTransform.forward * upTemp * Time.deltaTime);
+                    thisTransform.Translate(thisTransform.forward * upTemp * Time.deltaTime, Space.World);
                 }
                 break;
             case GameState.Pause:

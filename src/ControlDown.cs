@@ -31,7 +31,10 @@ public class ControlDown : MonoBehaviour
         temp = PlaneMaster.powerType;
         PlaneMaster.powerType = PowerType.NULL;
         yield return new WaitForSeconds(4);
-        PlaneMaster.powerType = temp;
+        // A trigger that started during another's wait found the type cleared; the other puts it
+        // back.
+        if (temp != PowerType.NULL)
+            PlaneMaster.powerType = temp;
         Destroy(gameObject);
     }
 }

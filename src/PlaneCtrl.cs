@@ -157,7 +157,7 @@ public class PlaneCtrl : MonoBehaviour {
 					}
 					if(!stopTouch) {
 						temp_touchPoint.x = touch.position.x;
-						if(Input.mousePosition.y < Screen.height*0.75f-75) {
+						if(touch.position.y < Screen.height*0.75f-75) {
 							temp_touchPoint.y = touch.position.y + Screen.height*0.1f;
 						}else {
 							temp_touchPoint.y = touch.position.y;
@@ -188,11 +188,14 @@ public class PlaneCtrl : MonoBehaviour {
 		forceVector.y = 0;
 
 		// The bank angle is the horizontal offset fraction times 200 degrees. For example, 0.25 of
-		// the width gives 50 degrees, and the value is capped above at 80.
+		// the width gives 50 degrees, and the value is capped at 80 either way.
 		_angle = (temp_touchPoint.x-planeS.x)/Screen.width*50*4;
 		
 		if(_angle>80) {
 			_angle = 80;
+		}
+		if(_angle<-80) {
+			_angle = -80;
 		}
 		
 		// The plane banks into a turn twice as fast as it levels out.

@@ -251,9 +251,12 @@ public class PlaneMaster : MonoBehaviour {
 	
 	/// <summary>
 	/// Raises PowerLevel to fullPower for fullPowerDuration seconds, then restores the saved level.
+	/// A pickup during a running full-power period keeps the level saved by the first.
 	/// </summary>
 	public void PowerLevelFullPower() {
-		realPowerLevel = PowerLevel;
+		if(!IsInvoking("FullPowerTimer")) {
+			realPowerLevel = PowerLevel;
+		}
 		PowerLevel = fullPower;
 		CalculateAttribute();
 		// The call is made on the instance because Invoke needs a live MonoBehaviour.

@@ -43,11 +43,11 @@ public class SectorBullet : MonoBehaviour {
 			if(PlaneMaster.PowerLevel >= 4)
 			{
 				// From power level 4 upward the speed is scaled by (1 + speedUp).
-				thisTransform.Translate(thisTransform.forward * (speed + speed * speedUp) * Time.deltaTime);
+				thisTransform.Translate(thisTransform.forward * (speed + speed * speedUp) * Time.deltaTime, Space.World);
 			}
 			else
 			{
-				thisTransform.Translate(thisTransform.forward * speed * Time.deltaTime);
+				thisTransform.Translate(thisTransform.forward * speed * Time.deltaTime, Space.World);
 			}
 			viewportPoint = Camera.mainCamera.WorldToViewportPoint(thisTransform.position);
 			// The bullet is removed near the top of the view (0.9) rather than at the edge, with

@@ -97,14 +97,14 @@ public class SkillFissionScript : MonoBehaviour {
 			range -= speed * Time.deltaTime;
 			if(left_or_right)
 			{
-				// On the way back the side sign is flipped from the outward phase.
-				thisTransform.position = -(Quaternion.Euler(player.transform.rotation.eulerAngles.x, player.transform.rotation.eulerAngles.y, 0) * Vector3.right * (range)) + player.transform.position;
+				// On the way back each clone keeps the side it flew out to.
+				thisTransform.position = Quaternion.Euler(player.transform.rotation.eulerAngles.x, player.transform.rotation.eulerAngles.y, 0) * Vector3.right * (range) + player.transform.position;
 				thisTransform.position -= player.transform.forward * range;												
 				thisTransform.rotation = player.transform.rotation;	
 			}
 			else
 			{
-				thisTransform.position = Quaternion.Euler(player.transform.rotation.eulerAngles.x, player.transform.rotation.eulerAngles.y, 0) * Vector3.right * (range) + player.transform.position;
+				thisTransform.position = -(Quaternion.Euler(player.transform.rotation.eulerAngles.x, player.transform.rotation.eulerAngles.y, 0) * Vector3.right * (range)) + player.transform.position;
 				thisTransform.position -= player.transform.forward * range;								
 				thisTransform.rotation = player.transform.rotation;	
 			}

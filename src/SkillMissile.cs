@@ -33,7 +33,7 @@ public class SkillMissile : MonoBehaviour {
 			break;
 		case GameState.Running:
 			rayTest();
-			thisTransform.Translate(thisTransform.forward * speed * Time.deltaTime);
+			thisTransform.Translate(thisTransform.forward * speed * Time.deltaTime, Space.World);
 			viewportPoint = Camera.mainCamera.WorldToViewportPoint(thisTransform.position);
 			// Removed once it passes the top of the view; it has no side bounds.
 			if(viewportPoint.y > 1)

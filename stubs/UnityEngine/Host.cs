@@ -486,6 +486,11 @@ namespace UnityEngine
 			}
 		}
 
+		internal static bool IsInvoking(MonoBehaviour mb, string name)
+		{
+			return invokes.Exists(i => i.owner == mb && i.name == name && !i.done);
+		}
+
 		// ---------------------------------------------------------------- the frame
 
 		internal static void Frame()

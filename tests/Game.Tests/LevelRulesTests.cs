@@ -97,6 +97,15 @@ public class LevelRulesTests
 		Assert.Equal(5, Volley(play, PowerType.FIRETYPE_SECTOR, 3));
 		Assert.Equal(9, Volley(play, PowerType.COMPREHENSIVE, 4));
 		Assert.Equal(1, Volley(play, PowerType.FIRST, 5));
+
+		// The fan's bullets fly along their own headings.
+		Volley(play, PowerType.FIRETYPE_SECTOR, 3);
+		Transform[] fan = Play.Children(Manager).Where(t => t.name == "sectorBullet(Clone)" && t.gameObject.active).ToArray();
+		Vector3[] from = fan.Select(t => t.position).ToArray();
+		play.Do("run 0.0334");
+		Assert.Contains(fan, t => t.rotation.eulerAngles.y != 0);
+		Assert.All(Enumerable.Range(0, fan.Length).Where(i => fan[i].gameObject.active),
+			i => Assert.InRange(Play.Angle(fan[i].position - from[i], fan[i].forward), 0, 1));
 	}
 
 	[Fact]
@@ -202,6 +211,12 @@ public class LevelRulesTests
 		Object.Instantiate(missile, Attack.CountTarget(building.transform.position, true), Quaternion.identity);
 		play.Do("run 0.0334");
 		Assert.Equal(200 - 20, building.maxBlood);
+
+		// A missile turned aside flies along its heading.
+		missile = (Transform)Object.Instantiate(missile, PlaneMaster.Player.transform.position, Quaternion.Euler(0, 30, 0));
+		Vector3 from = missile.position;
+		play.Do("run 0.0334");
+		Assert.InRange(Play.Angle(missile.position - from, missile.forward), 0, 1);
 	}
 
 	[Fact]
@@ -228,5 +243,40 @@ public class LevelRulesTests
 		rig.SendMessage("ControlDown");
 		play.Do("run 6");
 		Assert.Equal(40, rig.transform.position.y, 0);
+	}
+
+	[Fact]
+	public void ATurnedRigMovesAlongItsOwnAxes()
+	{
+		Play play = InWar();
+		// Turned, the view would take in the layout's own climb and dip, which check only the height.
+		Object.DestroyImmediate(GameObject.Find("ControlUp"));
+		Object.DestroyImmediate(GameObject.Find("ControlDown"));
+		Transform rig = GameObject.Find("Control").transform;
+		rig.rotation = Quaternion.Euler(0, 90, 0);
+		Vector3 start = rig.position;
+		play.Do("run 1");
+		Assert.Equal(start.x + 3, rig.position.x, 0);
+		Assert.Equal(start.z, rig.position.z, 2);
+		rig.gameObject.SendMessage("ControlUp");
+		play.Do("run 4.5");
+		Assert.Equal(start.z, rig.position.z, 2);
+		// With the plane at the screen's right edge the rig slides to its own right, -z.
+		play.Do("hold 470 300", "run 1.5");
+		Assert.True(rig.position.z < start.z - 1);
+	}
+
+	[Fact]
+	public void AClimbAndADipTogetherPutThePowerTypeBack()
+	{
+		Play play = InWar();
+		PowerType type = PlaneMaster.powerType;
+		Transform rig = GameObject.Find("Control").transform;
+		GameObject.Find("ControlUp").transform.position = rig.position + new Vector3(0, -40, 40);
+		play.Do("run 2");
+		Assert.Equal(PowerType.NULL, PlaneMaster.powerType);
+		GameObject.Find("ControlDown").transform.position = rig.position + new Vector3(0, -40, 40);
+		play.Do("run 6");
+		Assert.Equal(type, PlaneMaster.powerType);
 	}
 }

@@ -34,6 +34,10 @@ public class LevelTests
 		Assert.True(OnScreen(PlaneMaster.Player.transform).x > 400);
 		Assert.True(Rig.position.x > 0);
 		Assert.True(Rig.position.z > z + 4);
+
+		// Pulled far left, the plane banks no further than it does to the right.
+		play.Do("hold 10 300", "run 0.3");
+		Assert.InRange(Play.Angle(PlaneMaster.Player.transform.right, Rig.right), 70, 80.5f);
 	}
 
 	[Fact]
@@ -123,6 +127,8 @@ public class LevelTests
 	{
 		Play play = new Play();
 		play.PastTutorial();
+		// A second missile pickup collected together with the first.
+		Object.Instantiate(GameObject.Find("fullPower_daodan(Clone)"));
 		play.Do("hold 120 100", "run 2.5");
 		Assert.Equal((5, 5 * PlaneMaster.GetAttribute().POW), (PlaneMaster.PowerLevel, PlaneMaster.Power));
 		Assert.Contains("texture maxPower", play.Screen);
@@ -135,6 +141,12 @@ public class LevelTests
 		play.Do("run 1.5");
 		Assert.Equal(PlaneState.PlaneShield, PlaneMaster.planeState);
 		Assert.Contains("texture wudi", play.Screen);
+		Assert.Equal(0, PlaneMaster.SkillElectronicInterference);
+
+		// A second full-power pickup while the first's 20 s run still gives the bought level back.
+		GameObject.FindWithTag("Manager").GetComponent<PlaneMaster>().PowerLevelFullPower();
+		play.Do("run 20");
+		Assert.Equal(1, PlaneMaster.PowerLevel);
 	}
 
 	[Fact]
@@ -154,6 +166,14 @@ public class LevelTests
 		Assert.NotNull(GameObject.Find("skillMissile(Clone)"));
 		Assert.Contains("button skills[0] (disabled)", play.Screen);
 		Assert.Contains("button skills[2] (disabled)", play.Screen);
+
+		// The wingmen slide back in on the side they flew on.
+		Transform[] wingmen = Play.Children(Rig).Where(t => t.name == "wingman(Clone)").ToArray();
+		play.Do("run 3");
+		bool[] sides = wingmen.Select(w => Vector3.Dot(w.position - PlaneMaster.Player.transform.position, Rig.right) > 0).ToArray();
+		Assert.Equal(2, sides.Distinct().Count());
+		play.Do("run 3.5");
+		Assert.Equal(sides, wingmen.Select(w => Vector3.Dot(w.position - PlaneMaster.Player.transform.position, Rig.right) > 0));
 	}
 
 	[Fact]

@@ -56,6 +56,12 @@ public class Play
 		return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray();
 	}
 
+	/// <summary>The angle between two directions, in degrees.</summary>
+	public static float Angle(Vector3 a, Vector3 b)
+	{
+		return (float)(Math.Acos(Math.Clamp(Vector3.Dot(a.normalized, b.normalized), -1f, 1f)) * 180 / Math.PI);
+	}
+
 	public GUIItem Drawn(string text) { return Host.Drawn.First(i => i.text == text); }
 
 	/// <summary>From the main menu through level select, plane select and loading into level 1.</summary>
