@@ -39,6 +39,8 @@ public class Building : MonoBehaviour
         if (this.maxBlood <= 0)
         {
             _thisTransform.tag = "Dead";
+            // A building shot down before it opens fire never does.
+            CancelInvoke("Shoot");
             brokenBody[0].renderer.enabled = false;
             if (!_animaStop)//播放伤害动画
             {

@@ -58,8 +58,7 @@ public class CreateNpcTank : MonoBehaviour {
 				InitTank();
 				break;
 			case CreatWay.way2:								//bridge爆炸后才出坦克，再遇到bridge时就不再出现，continue when reach bridge , there will appear tank								
-				// Sized from TankNum at start; AddRuins later only scans the first TankNum slots,
-				// which shrinks as tanks spawn.
+				// Sized from TankNum at start, before spawning counts TankNum down.
 				ruinsArr =  new Transform[TankNum];
 				flash = _thisTransform.GetComponent<MaterialFlash>();
 				// The structure only takes the "Enemy" tag after setEnemyWaitTime seconds, so it
@@ -228,7 +227,7 @@ public class CreateNpcTank : MonoBehaviour {
 	/// </param>
 	public void AddRuins (Transform ruin)
 	{
-		for(int i = 0 ; i < TankNum ; i++){
+		for(int i = 0 ; i < ruinsArr.Length ; i++){
 			if(ruinsArr[i] == null){
 				ruinsArr[i] = ruin;
 				break;

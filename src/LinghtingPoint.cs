@@ -29,9 +29,10 @@ public class LinghtingPoint : MonoBehaviour {
 		blood -= damage;
 		
 		matF.Flash();
-		// Strictly below zero: a hit that lands exactly on 0 does not destroy it. The reward
-		// spawns after the parent chain is told to destroy itself.
-		if(blood < 0)
+		// Strictly below zero: a hit that lands exactly on 0 does not destroy it. Only the hit that
+		// takes it below zero counts. The reward spawns after the parent chain is told to destroy
+		// itself.
+		if(blood < 0 && blood + damage >= 0)
 		{
 			transform.parent.gameObject.GetComponent<MatouMove>().destroyThis();	//销毁马头队列
 			Instantiate(awardPrefab, thisTransform.position, Quaternion.identity);

@@ -131,6 +131,7 @@ public class NpcTank : MonoBehaviour {
 			if(_thisTransform.tag == "Enemy") {
 				_thisTransform.tag = "Dead";
 				attackScript.enabled = false;
+				CancelInvoke("Shoot");
                 PlaneMaster.AddScores(scores);
                 UIManager.AddDestroyCount();
 				// The last brokenBody entry is hidden for the falling tank; TankDead leaves that
@@ -173,7 +174,9 @@ public class NpcTank : MonoBehaviour {
 			brokenBody[i].renderer.material.shader = Shader.Find("Transparent/VertexLit");
 			brokenBody[i].renderer.material.SetColor("_Color" , new Color(0.3f, 0.3f, 0.3f,_alpha));
 		}
-		smokingParticle.particleEmitter.emit = false;
+		if (smokingParticle != null) {
+			smokingParticle.particleEmitter.emit = false;
+		}
         
 	}
 	void Move ()                        //move and set tag to start attack
@@ -224,9 +227,9 @@ public class NpcTank : MonoBehaviour {
 		} else {
 			_isMove = false;
 		}
-		// With destroy false, reaching the end of the path removes the tank here; with destroy
-		// true it is removed when it leaves the screen.
-		if (_index >= _pathLength) {
+		// With destroy false, reaching the end of the path with no bridge to follow removes the
+		// tank here; with destroy true it is removed when it leaves the screen.
+		if (_index >= _pathLength && _pathPos == null) {
 			if (!destroy) {
 				Destroy(gameObject);
 			}
@@ -258,6 +261,7 @@ public class NpcTank : MonoBehaviour {
 			}
 		} else {
 			CancelShoot = false;
+			CancelInvoke("Shoot");
 			attackScript.enabled = false;
 			moveSpeed = screenOutSpeed;
 		}

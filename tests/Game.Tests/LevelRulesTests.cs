@@ -279,4 +279,17 @@ public class LevelRulesTests
 		play.Do("run 6");
 		Assert.Equal(type, PlaneMaster.powerType);
 	}
+
+	[Fact]
+	public void ABuildingShotDownBeforeItOpensFireStaysDead()
+	{
+		Play play = new Play();
+		play.ToLevel();
+		play.Do("run 1");
+		GameObject building = GameObject.Find("building");
+		building.SendMessage("ApplyDamage", 200);
+		play.Do("run 5");
+		Assert.Equal("Dead", building.tag);
+		Assert.False(building.GetComponent<Attack>().enabled);
+	}
 }
