@@ -33,7 +33,7 @@ public class SelectPlaneCameraRenderTexture : MonoBehaviour
             // pushed 7.5 units outward along its own forward axis.
             _instancePlanes[a] = Instantiate(planes[a],_thisTransform.position - new Vector3(0,4.5f,0), Quaternion.identity) as Transform;
             _instancePlanes[a].Rotate(Vector3.up,a * _angle);
-            _instancePlanes[a].Translate(_instancePlanes[a].forward * 7.5f);
+            _instancePlanes[a].Translate(_instancePlanes[a].forward * 7.5f, Space.World);
         }
 		selectPlaneIndex();
     }

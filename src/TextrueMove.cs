@@ -18,11 +18,11 @@ public class TextrueMove : MonoBehaviour {
         if (Master.gameState != GameState.Running) return;
 		//need to update UV mapping on object much faster to keep seemless
 		t += Time.deltaTime;
-		// Offsets only advance on frames where t exceeds 0.01 seconds.
+		// Offsets only advance on frames where t exceeds 0.01 seconds, by all the time gathered in t.
 		if (t > 0.01)
 		{
 			//update offsets
-			os = new Vector2(os.x + (u * scale * Time.deltaTime) * 60f, os.y + (v * scale * Time.deltaTime) * 60f);
+			os = new Vector2(os.x + (u * scale * t) * 60f, os.y + (v * scale * t) * 60f);
 			renderer.material.SetTextureOffset("_MainTex", os);
 			//reset timer
 			t = 0;

@@ -212,16 +212,17 @@ public class UIManager : MonoBehaviour {
 	private void saveLevelLockIndex()
 	{
 		// This stores the position of the first false entry, which Awake reads back as the count
-		// of leading unlocked slots. When no entry is false, the stored value stays unchanged.
+		// of leading unlocked slots. When no entry is false, all the slots are counted.
+		levelLockIndex = _levelLock.Length;
 		for(int i =0;i<_levelLock.Length;i++)
 		{
 			if(_levelLock[i] == false)
 			{
 				levelLockIndex = i;
-				PlayerPrefs.SetInt("levelLockIndex",levelLockIndex);					
 				break;
 			}
 		}
+		PlayerPrefs.SetInt("levelLockIndex",levelLockIndex);
 	}
 	
 	private void OnGUI () 
@@ -1165,9 +1166,8 @@ public class UIManager : MonoBehaviour {
 		// back when the player leaves this screen.
 		if(!_isLoading)
 		{
-			// The integer overload of Random.Range excludes the maximum, so this picks a tip index
-			// from 0 to 11.
-			random = UnityEngine.Random.Range(0,12);
+			// The integer overload of Random.Range excludes the maximum, so this picks any tip.
+			random = UnityEngine.Random.Range(0,Tips.Length);
 			_isLoading = !_isLoading;
 			Application.LoadLevelAsync(_levelIndex);
 			BulletMaster.reset();
@@ -1395,13 +1395,11 @@ public class UIManager : MonoBehaviour {
 			GUI.DrawTexture(new Rect(Screen.width * 0.26f,Screen.height * 0.426f,Screen.width * 0.084f * PlaneMaster._attribute[PlaneMaster.Index].DEX,Screen.height * 0.025f),selectPlaneAttribute_Dexterity);
 			GUI.DrawTexture(new Rect(Screen.width * 0.26f,Screen.height * 0.58f,Screen.width * 0.084f * PlaneMaster._attribute[PlaneMaster.Index].DEF,Screen.height * 0.025f),selectPlaneAttribute_Defense);
 			
-			// These labels read the fighter at _selectPlaneIndex, while the bars above read
-			// PlaneMaster.Index.
-			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height * 0.265f,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster._attribute[_selectPlaneIndex].POW.ToString(),_scoreFont);
+			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height * 0.265f,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster._attribute[PlaneMaster.Index].POW.ToString(),_scoreFont);
 			GUI.Label(new Rect(Screen.width * 0.78f,Screen.height * 0.265f,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster.attributeMaxLevel.ToString(),_scoreFont);
-			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height * 0.265f + Screen.height * 0.155f,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster._attribute[_selectPlaneIndex].DEX.ToString(),_scoreFont);
+			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height * 0.265f + Screen.height * 0.155f,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster._attribute[PlaneMaster.Index].DEX.ToString(),_scoreFont);
 			GUI.Label(new Rect(Screen.width * 0.78f,Screen.height * 0.265f + Screen.height * 0.155f,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster.attributeMaxLevel.ToString(),_scoreFont);
-			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height * 0.265f + Screen.height * 0.155f*2,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster._attribute[_selectPlaneIndex].DEF.ToString(),_scoreFont);
+			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height * 0.265f + Screen.height * 0.155f*2,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster._attribute[PlaneMaster.Index].DEF.ToString(),_scoreFont);
 			GUI.Label(new Rect(Screen.width * 0.78f,Screen.height * 0.265f + Screen.height * 0.155f*2,Screen.width * 0.129f,Screen.height * 0.042f),PlaneMaster.attributeMaxLevel.ToString(),_scoreFont);
 			
 			// The displayed attribute price is the unit price times the next level. For example,
@@ -1926,8 +1924,8 @@ public class UIManager : MonoBehaviour {
 									
 				}
 			}
-			// This writes the index of the first still-locked slot to PlayerPrefs. If every slot
-			// is unlocked, the loop never finds one and nothing is saved.
+			// This writes the index of the first still-locked slot to PlayerPrefs, or the slot count
+			// once every slot is unlocked.
 			saveLevelLockIndex();
 		}
 	}

@@ -21,7 +21,7 @@ public class tex4 : MonoBehaviour
 		if (t > 0.1f)
 		{
 			index ++;
-			if (index > 4)
+			if (index > 3)
 			{
 				index = 0;
 			}

@@ -21,14 +21,14 @@ public class tex9 : MonoBehaviour
 		if (t > 0.05f)
 		{
 			index ++;
-			if (index > 9)
+			if (index > 8)
 			{
 				index = 0;
 			}
 			t = 0;
 		}
 		
-		// Column is index % 3 and row is index / 3, so index 4 gives offset (0.333, 0).
-		mat.mainTextureOffset = new Vector2(index % 3 * 0.333f, 0.333f - (index / 3 * 0.333f));
+		// Column is index % 3 and row is index / 3 from the top, so index 4 gives offset (0.333, 0.333).
+		mat.mainTextureOffset = new Vector2(index % 3 * 0.333f, 0.666f - (index / 3 * 0.333f));
 	}
 }

@@ -173,7 +173,7 @@ public class LevelRulesTests
 	[Fact]
 	public void TheLevelEndGivesStarsAndOpensWhatComesNext()
 	{
-		Play play = new Play();
+		Play play = new Play(Play.PrefsFile("levelLockIndex=17\n"));
 		play.Do("press newGame");
 		PlaneMaster.Index = 0;
 		PlaneMaster.CalculateAttribute();
@@ -192,6 +192,12 @@ public class LevelRulesTests
 		play.Do("run 0.1", "press next");
 		Assert.Equal(UIState.levelLuck, UIManager.UIStated);
 		Assert.Equal(16, PlayerPrefs.GetInt("levelIndex"));
+
+		// Level 17 done, all 18 levels are open and stay so.
+		UIManager._levelIndex = 17;
+		UIManager.UIStated = UIState.ScoreStatistics;
+		play.Do("run 0.1", "press next");
+		Assert.Equal(18, PlayerPrefs.GetInt("levelLockIndex"));
 
 		UIManager._levelIndex = 18;
 		UIManager.UIStated = UIState.ScoreStatistics;

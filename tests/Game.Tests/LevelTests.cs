@@ -239,6 +239,16 @@ public class LevelTests
 		Assert.NotEqual(water, GameObject.Find("water").renderer.material.mainTextureOffset);
 		Material sprite = GameObject.Find("lightPlan").renderer.material;
 		Assert.Equal((0.5f, 0f, 0.25f), (sprite.mainTextureOffset.x, sprite.mainTextureOffset.y, sprite.mainTextureScale.x));
+		// The fire shows each of its 3 x 3 frames.
+		Material fire = GameObject.Find("fire").renderer.material;
+		var frames = new System.Collections.Generic.HashSet<Vector2>();
+		for (int i = 0; i < 30; i++)
+		{
+			play.Do("run 0.0334");
+			frames.Add(fire.mainTextureOffset);
+		}
+		Assert.Equal(9, frames.Count);
+		Assert.All(frames, f => Assert.InRange(f.y, 0, 0.667f));
 
 		MaterialFlash flash = GameObject.Find("building").GetComponent<MaterialFlash>();
 		Material body = GameObject.Find("building").transform.FindChild("body").renderer.materials[0];

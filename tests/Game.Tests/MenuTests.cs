@@ -144,7 +144,11 @@ public class MenuTests
 	public void M8_PlaneSelectTurnsTheRingAndSellsUnlockedPlanes()
 	{
 		Play play = new Play();
-		play.Do("press newGame", "press next", "press rightArrow");
+		play.Do("press newGame", "press next");
+		// The six copies stand in six slots around the ring.
+		Vector3[] slots = Enumerable.Range(0, 6).Select(i => GameObject.Find("planeModel" + i + "(Clone)").transform.position).ToArray();
+		Assert.All(slots, a => Assert.Equal(1, slots.Count(b => Vector3.Distance(a, b) < 1)));
+		play.Do("press rightArrow");
 		Assert.Equal(1, Ui._selectPlaneIndex);
 		Assert.Contains("button leftArrow (disabled)", play.Screen);
 		Assert.Contains("texture planeLuck", play.Screen);
