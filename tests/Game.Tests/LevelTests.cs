@@ -169,11 +169,12 @@ public class LevelTests
 
 		// The wingmen slide back in on the side they flew on.
 		Transform[] wingmen = Play.Children(Rig).Where(t => t.name == "wingman(Clone)").ToArray();
+		bool[] Sides() { return wingmen.Select(w => Vector3.Dot(w.position - PlaneMaster.Player.transform.position, Rig.right) > 0).ToArray(); }
 		play.Do("run 3");
-		bool[] sides = wingmen.Select(w => Vector3.Dot(w.position - PlaneMaster.Player.transform.position, Rig.right) > 0).ToArray();
+		bool[] sides = Sides();
 		Assert.Equal(2, sides.Distinct().Count());
 		play.Do("run 3.5");
-		Assert.Equal(sides, wingmen.Select(w => Vector3.Dot(w.position - PlaneMaster.Player.transform.position, Rig.right) > 0));
+		Assert.Equal(sides, Sides());
 	}
 
 	[Fact]
