@@ -126,8 +126,7 @@ public class CreateNpcTank : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        GameState state = Master.gameState;
-        if (state !=  GameState.Running) return;
+        if (Master.gameState !=  GameState.Running) return;
 		// Only way2 polls each frame; the other modes rely on Invoke timers.
 		if(creatWay !=  CreatWay.way2) {
 			return;

@@ -27,8 +27,7 @@ public class MatouMove : MonoBehaviour
     }
 	void Update ()
     {
-        GameState GAMESTATE = Master.gameState;
-        switch (GAMESTATE)
+        switch (Master.gameState)
         {
             case GameState.Ready:
                 break;

@@ -92,8 +92,7 @@ public class NpcTank : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        GameState state = Master.gameState;
-        if (state != GameState.Running) return;
+        if (Master.gameState != GameState.Running) return;
 		switch (_tankState)
 		{
 		case TankState.Init:

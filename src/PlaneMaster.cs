@@ -104,34 +104,34 @@ public class PlaneMaster : MonoBehaviour {
 		case 0:
 			// Callers must rerun this after any change to PowerLevel or attributes. PlaneBirth,
 			// PowerUp and the full-power pickup do so.
-			Power = (int) (_attribute[Index].POW * PowerLevel);
-			Miss = (int) (_attribute[Index].DEX * 6);
-			Armoured = (int) (_attribute[Index].DEF * 2);
+			Power = _attribute[Index].POW * PowerLevel;
+			Miss = _attribute[Index].DEX * 6;
+			Armoured = _attribute[Index].DEF * 2;
 			break;
 		case 1:
 			Power = (int) (_attribute[Index].POW * PowerLevel*0.5f);
-			Miss = (int) (_attribute[Index].DEX * 12);
-			Armoured = (int) (_attribute[Index].DEF * 2);
+			Miss = _attribute[Index].DEX * 12;
+			Armoured = _attribute[Index].DEF * 2;
 			break;
 		case 2:
 			Power = (int) (_attribute[Index].POW * PowerLevel*0.5f);
-			Miss = (int) (_attribute[Index].DEX * 6);
-			Armoured = (int) (_attribute[Index].DEF * 4);
+			Miss = _attribute[Index].DEX * 6;
+			Armoured = _attribute[Index].DEF * 4;
 			break;
 		case 3:
 			Power = (int) (_attribute[Index].POW * PowerLevel*0.5f);
-			Miss = (int) (_attribute[Index].DEX * 6);
-			Armoured = (int) (_attribute[Index].DEF * 2);
+			Miss = _attribute[Index].DEX * 6;
+			Armoured = _attribute[Index].DEF * 2;
 			break;
 		case 4:
 			Power = (int) (_attribute[Index].POW * PowerLevel*0.5f);
-			Miss = (int) (_attribute[Index].DEX * 6);
-			Armoured = (int) (_attribute[Index].DEF * 2);
+			Miss = _attribute[Index].DEX * 6;
+			Armoured = _attribute[Index].DEF * 2;
 			break;
 		case 5:
 			Power = (int) (_attribute[Index].POW *PowerLevel*0.5f);
-			Miss = (int) (_attribute[Index].DEX * 6);
-			Armoured = (int) (_attribute[Index].DEF * 2);
+			Miss = _attribute[Index].DEX * 6;
+			Armoured = _attribute[Index].DEF * 2;
 			break;
 		}
 	}
@@ -359,7 +359,7 @@ public class PlaneMaster : MonoBehaviour {
 	}
 	
 	public static float HealthRatio() {
-		return (float)Health/(float)MAXHEALTH;
+		return (float)Health/MAXHEALTH;
 	}
 	
 	public static void HealthMax() {

@@ -27,8 +27,7 @@ public class PropGUIGoldNum : MonoBehaviour
 	}
     void OnGUI()
     {
-        UIState UISTATED = UIManager.UIStated;
-        switch (UISTATED)
+        switch (UIManager.UIStated)
         {
             case UIState.GameRun:
                 if (this.player != null)
@@ -59,8 +58,7 @@ public class PropGUIGoldNum : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        UIState UISTATED = UIManager.UIStated;
-        switch (UISTATED)
+        switch (UIManager.UIStated)
         {
             case UIState.GameRun:
                 delta += Time.deltaTime;

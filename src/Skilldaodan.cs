@@ -15,7 +15,7 @@ public class Skilldaodan : MonoBehaviour {
 	void Update () {
 		thisTransform.Translate(Vector3.forward * Time.deltaTime * 60.0f);
 		// Destroyed when above the top of the screen in pixels.
-		if(Camera.mainCamera.WorldToScreenPoint(thisTransform.position).y > Screen.height * 1)
+		if(Camera.mainCamera.WorldToScreenPoint(thisTransform.position).y > Screen.height)
 		{
 			Destroy(this.gameObject);
 		}

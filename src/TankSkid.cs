@@ -28,8 +28,7 @@ public class TankSkid : MonoBehaviour {
 	}
 	void DestroySkid()
 	{
-        GameState state = Master.gameState;
-        if (state != GameState.Running) return;
+        if (Master.gameState != GameState.Running) return;
         // 0.03 per second while running, so a mark lasts about 34 seconds; paused time does not
         // count.
         _alpha -= 0.03f;

@@ -1576,8 +1576,7 @@ public class UIManager : MonoBehaviour {
 
 		// isBuyCount values 1 to 9 pick a badge from newSkill by value - 1. Any other value draws
 		// no badge.
-		int i = PlaneMaster.isBuyCount();
-		switch(i){
+		switch(PlaneMaster.isBuyCount()){
 			case 1:
 				GUI.DrawTexture(new Rect(Screen.width * 0.7f,Screen.height * 0.07f  + 85,Screen.width * 0.155f,Screen.height * 0.0365f),newSkill[0]);
 				break;
@@ -1805,7 +1804,7 @@ public class UIManager : MonoBehaviour {
 		// Completeness is a whole-number percentage of kills over enemies spawned. For example, 7
 		// of 9 gives 77.7, truncated to 77, which earns four stars. Each band of 20 adds one star,
 		// and 100 or more gives five.
-		completeness = (int)((float)destroyEnemyNum / (float)levelEnemyNum * 100);
+		completeness = (int)((float)destroyEnemyNum / levelEnemyNum * 100);
 		// The bands are separate if statements with half-open ranges, so at most one band draws.
 		// Below 20 no gold star is shown.
 		if(completeness >= 20f && completeness < 40f)

@@ -56,8 +56,7 @@ public class connectLinghting : MonoBehaviour
 	// Update is called once per frame
     void Update()
     {
-        GameState GAMESTATE = Master.gameState;
-        switch (GAMESTATE)
+        switch (Master.gameState)
         {
             case GameState.Ready:
                 break;

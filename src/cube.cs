@@ -31,8 +31,7 @@ public class cube : MonoBehaviour
     }
 	void Update ()
     {
-        GameState GAMESTATE = Master.gameState;
-        switch (GAMESTATE)
+        switch (Master.gameState)
         {
             case GameState.Ready:
                 break;

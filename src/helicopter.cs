@@ -24,8 +24,7 @@ public class helicopter : MonoBehaviour
     }
     void Update()
     {
-        GameState GAMESTATE = Master.gameState;
-        switch (GAMESTATE)
+        switch (Master.gameState)
         {
             case GameState.Ready:
                 break;
