@@ -223,7 +223,7 @@ public class PlaneMaster : MonoBehaviour {
 	/// costs 1000 and 4 to 5 costs 1600.
 	/// </summary>
 	public static bool PowerUp() {
-		if(PowerLevel<5) {
+		if(PowerLevel<fullPower) {
 			PowerLevel++;
 			money -= propPrice[0] + (PowerLevel-1)*200;
 			CalculateAttribute();
@@ -242,7 +242,7 @@ public class PlaneMaster : MonoBehaviour {
 	
 	
 	public static bool PowerLevelIsFull() {
-		if(PowerLevel >= 5) {
+		if(PowerLevel >= fullPower) {
 			return true;
 		}
 		return false;

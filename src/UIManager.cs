@@ -1404,9 +1404,9 @@ public class UIManager : MonoBehaviour {
 			
 			// The displayed attribute price is the unit price times the next level. For example,
 			// at POW 2 it is price * 3. At level 5 it shows price * 5.
-			GUI.Label(new Rect(Screen.width * 0.6f,Screen.height * 0.189f,Screen.width * 0.129f,Screen.height * 0.042f),(PlaneMaster.attributePrice[0] * (PlaneMaster._attribute[PlaneMaster.Index].POW == 5 ? PlaneMaster._attribute[PlaneMaster.Index].POW: PlaneMaster._attribute[PlaneMaster.Index].POW + 1)).ToString(),_goldCoinFont);
-			GUI.Label(new Rect(Screen.width * 0.6f,Screen.height * 0.189f + Screen.height * 0.155f,Screen.width * 0.129f,Screen.height * 0.042f),(PlaneMaster.attributePrice[1] * (PlaneMaster._attribute[PlaneMaster.Index].DEX == 5 ? PlaneMaster._attribute[PlaneMaster.Index].DEX : PlaneMaster._attribute[PlaneMaster.Index].DEX + 1)).ToString(),_goldCoinFont);
-			GUI.Label(new Rect(Screen.width * 0.6f,Screen.height * 0.189f + Screen.height * 0.155f*2,Screen.width * 0.129f,Screen.height * 0.042f),(PlaneMaster.attributePrice[2] * (PlaneMaster._attribute[PlaneMaster.Index].DEF == 5 ? PlaneMaster._attribute[PlaneMaster.Index].DEF : PlaneMaster._attribute[PlaneMaster.Index].DEF + 1)).ToString(),_goldCoinFont);
+			GUI.Label(new Rect(Screen.width * 0.6f,Screen.height * 0.189f,Screen.width * 0.129f,Screen.height * 0.042f),(PlaneMaster.attributePrice[0] * (PlaneMaster._attribute[PlaneMaster.Index].POW == PlaneMaster.attributeMaxLevel ? PlaneMaster._attribute[PlaneMaster.Index].POW: PlaneMaster._attribute[PlaneMaster.Index].POW + 1)).ToString(),_goldCoinFont);
+			GUI.Label(new Rect(Screen.width * 0.6f,Screen.height * 0.189f + Screen.height * 0.155f,Screen.width * 0.129f,Screen.height * 0.042f),(PlaneMaster.attributePrice[1] * (PlaneMaster._attribute[PlaneMaster.Index].DEX == PlaneMaster.attributeMaxLevel ? PlaneMaster._attribute[PlaneMaster.Index].DEX : PlaneMaster._attribute[PlaneMaster.Index].DEX + 1)).ToString(),_goldCoinFont);
+			GUI.Label(new Rect(Screen.width * 0.6f,Screen.height * 0.189f + Screen.height * 0.155f*2,Screen.width * 0.129f,Screen.height * 0.042f),(PlaneMaster.attributePrice[2] * (PlaneMaster._attribute[PlaneMaster.Index].DEF == PlaneMaster.attributeMaxLevel ? PlaneMaster._attribute[PlaneMaster.Index].DEF : PlaneMaster._attribute[PlaneMaster.Index].DEF + 1)).ToString(),_goldCoinFont);
 			
 			// Buying requires coins of at least unit price * (level + 1) and an attribute that is
 			// not yet full. CalculateAttribute runs after each raise so derived stats follow.
