@@ -106,11 +106,12 @@ public class SoundBackground : MonoBehaviour {
             case UIState.Freshman:
                 break;
             case UIState.GameStore:
-                // Pauses all audio. Line 230 undoes this once the state changes, if sound is on.
+                // Pauses all audio. The volume check at the top of Update undoes this once the state
+                // changes, if sound is on.
                 AudioListener.pause = true;               
                 break;
             case UIState.GamePause:
-                // Mutes only this frame, overriding line 229.
+                // Mutes only this frame, overriding the volume set at the top of Update.
                 audioSource.volume = 0;
                 break;
             case UIState.GameOver:
