@@ -16,9 +16,9 @@ public class Control : MonoBehaviour
     float countTime;
     bool down;
     float downTime;
-    float downTemp;
+    float downSpeed;
     bool up;
-    float upTime,upTemp;
+    float upTime,upSpeed;
     void Start()
     {
         thisTransform = transform;
@@ -84,40 +84,40 @@ public class Control : MonoBehaviour
                     // back over seconds 3 to 4, and resets after 4 s.
                     if (downTime < 1)
                     {
-                        downTemp += Time.deltaTime * 20;
+                        downSpeed += Time.deltaTime * 20;
                     }
                     if (downTime >= 3 && downTime < 4)
                     {
-                        downTemp -= Time.deltaTime * 20;
+                        downSpeed -= Time.deltaTime * 20;
                     }
                     if (downTime > 4)
                     {
                         down = false;
-                        downTemp = 0;
+                        downSpeed = 0;
                         downTime = 0;
                     }
-                    thisTransform.Translate(Vector3.up * -downTemp * Time.deltaTime);
-                    thisTransform.Translate(thisTransform.forward * downTemp * Time.deltaTime, Space.World);
+                    thisTransform.Translate(Vector3.up * -downSpeed * Time.deltaTime);
+                    thisTransform.Translate(thisTransform.forward * downSpeed * Time.deltaTime, Space.World);
                 }
                 if (up)
                 {
                     upTime += Time.deltaTime;
                     if (upTime < 1)
                     {
-                        upTemp += Time.deltaTime * 20;
+                        upSpeed += Time.deltaTime * 20;
                     }
                     if (upTime >= 3 && upTime < 4)
                     {
-                        upTemp -= Time.deltaTime * 20;
+                        upSpeed -= Time.deltaTime * 20;
                     }
                     if (upTime > 4)
                     {
                         up = false;
-                        upTemp = 0;
+                        upSpeed = 0;
                         upTime = 0;
                     }
-                    thisTransform.Translate(Vector3.up * upTemp * Time.deltaTime);
-                    thisTransform.Translate(thisTransform.forward * upTemp * Time.deltaTime, Space.World);
+                    thisTransform.Translate(Vector3.up * upSpeed * Time.deltaTime);
+                    thisTransform.Translate(thisTransform.forward * upSpeed * Time.deltaTime, Space.World);
                 }
                 break;
             case GameState.Pause:

@@ -7,7 +7,7 @@ using System.Collections;
 public class ControlDown : MonoBehaviour
 {
     Transform thisTransform;
-    PowerType temp;
+    PowerType savedType;
     void Start()
     {
         thisTransform = transform;
@@ -28,13 +28,13 @@ public class ControlDown : MonoBehaviour
     {
         // The power type is saved and put back after the wait, and then the trigger removes
         // itself.
-        temp = PlaneMaster.powerType;
+        savedType = PlaneMaster.powerType;
         PlaneMaster.powerType = PowerType.NULL;
         yield return new WaitForSeconds(4);
         // A trigger that started during another's wait found the type cleared; the other puts it
         // back.
-        if (temp != PowerType.NULL)
-            PlaneMaster.powerType = temp;
+        if (savedType != PowerType.NULL)
+            PlaneMaster.powerType = savedType;
         Destroy(gameObject);
     }
 }

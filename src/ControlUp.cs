@@ -7,7 +7,7 @@ using System.Collections;
 public class ControlUp : MonoBehaviour
 {
     Transform thisTransform;
-    PowerType temp;
+    PowerType savedType;
     void Start()
     {
         thisTransform = transform;
@@ -27,13 +27,13 @@ public class ControlUp : MonoBehaviour
     {
         // The saved type is restored after 4 s; a change made elsewhere during the wait is
         // overwritten.
-        temp = PlaneMaster.powerType;
+        savedType = PlaneMaster.powerType;
         PlaneMaster.powerType = PowerType.NULL;
         yield return new WaitForSeconds(4);
         // A trigger that started during another's wait found the type cleared; the other puts it
         // back.
-        if (temp != PowerType.NULL)
-            PlaneMaster.powerType = temp;
+        if (savedType != PowerType.NULL)
+            PlaneMaster.powerType = savedType;
         Destroy(gameObject);
     }
 }

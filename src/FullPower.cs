@@ -11,7 +11,7 @@ public class FullPower : MonoBehaviour {
 	private Rect r;
 	private Transform _planeTransform = null;	//飞机的位置
 	public type t;
-	private int temp;
+	private int savedLevel;
 	private bool isStart = false;
 	
 	public float moveSpeed = 15;
@@ -50,20 +50,20 @@ public class FullPower : MonoBehaviour {
 						Destroy(this.gameObject);
 						break;
 					case type.fensheng:
-						temp = SavedLevel(PlaneMaster.SkillFission);
+						savedLevel = SavedLevel(PlaneMaster.SkillFission);
 						PlaneMaster.SkillFission = 5;
 						
 						StartCoroutine("fensheng");
 						UIManager.showFensheng = true;
 						break;
 					case type.daodan:
-						temp = SavedLevel(PlaneMaster.SkillElectronicInterference);
+						savedLevel = SavedLevel(PlaneMaster.SkillElectronicInterference);
 						PlaneMaster.SkillElectronicInterference = 5;
 						StartCoroutine("daodan");
 						UIManager.showDaodan = true;
 					break;
 					case type.wudi:
-						temp = SavedLevel(PlaneMaster.SkillShield);
+						savedLevel = SavedLevel(PlaneMaster.SkillShield);
 						PlaneMaster.SkillShield = 5;
 						StartCoroutine("wudi");
 						UIManager.showWudi = true;
@@ -90,7 +90,7 @@ public class FullPower : MonoBehaviour {
 		foreach(FullPower other in FindObjectsOfType<FullPower>())
 		{
 			if(other != this && other.t == t && other.isStart)
-				return other.temp;
+				return other.savedLevel;
 		}
 		return level;
 	}
@@ -99,7 +99,7 @@ public class FullPower : MonoBehaviour {
 	{
 		PlaneMaster.Fission();
 		yield return new WaitForSeconds(0.1f);
-		PlaneMaster.SkillFission = temp;		//重置为原指
+		PlaneMaster.SkillFission = savedLevel;		//重置为原指
 		Destroy(this.gameObject);
 	}
 	
@@ -109,7 +109,7 @@ public class FullPower : MonoBehaviour {
 		// It waits longer than the other pickups so that the level 5 value is read by the volley,
 		// which waits 0.2 s between waves, before the level is restored.
 		yield return new WaitForSeconds(1.1f);
-		PlaneMaster.SkillElectronicInterference = temp;		//重置为原指
+		PlaneMaster.SkillElectronicInterference = savedLevel;		//重置为原指
 		Destroy(this.gameObject);
 	}
 	
@@ -117,7 +117,7 @@ public class FullPower : MonoBehaviour {
 	{
 		PlaneMaster.Shield();
 		yield return new WaitForSeconds(0.1f);
-		PlaneMaster.SkillShield = temp;
+		PlaneMaster.SkillShield = savedLevel;
 		Destroy(this.gameObject);
 	}
 	

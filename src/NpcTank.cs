@@ -18,7 +18,7 @@ public class NpcTank : MonoBehaviour {
 	private int _index;									//the number of array path
 	private int _pathLength;								//the length of path
 	//quaternion rotate = look tankPath Rotation
-	private Quaternion _temp;
+	private Quaternion _lookRotation;
 	
 	public bool destroy = true;						//whether should destroy if out of camera
     public int maxBlood = 30;								//tank blood
@@ -202,7 +202,7 @@ public class NpcTank : MonoBehaviour {
 	{
 		//-- sequence length  captured
 		if (_pathLength > _index) {
-			_temp = Quaternion.LookRotation(_tankPath[_index] - _thisTransform.position);		
+			_lookRotation = Quaternion.LookRotation(_tankPath[_index] - _thisTransform.position);		
 			// A point counts as reached within moveSpeed units, so faster tanks switch points
 			// earlier.
 			if (Vector3.Distance(_thisTransform.position, _tankPath[_index]) <= moveSpeed) {
@@ -213,16 +213,16 @@ public class NpcTank : MonoBehaviour {
 				}
 			}
 			_thisTransform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
-			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _temp.eulerAngles.y, 0), Time.deltaTime * 1.5f);
+			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _lookRotation.eulerAngles.y, 0), Time.deltaTime * 1.5f);
 			// A boss tank leaves track marks from the SkidManager pool.
 			if(BossEnemy){
 				SkidManager.CreateBossSkid(_thisTransform.position, _thisTransform.rotation);
 			}
 		} else if (_pathPos!=null) {										// then if path is bridge to move
-			_temp = Quaternion.LookRotation(_pathPos.position - _thisTransform.position);
+			_lookRotation = Quaternion.LookRotation(_pathPos.position - _thisTransform.position);
 			_thisTransform.Translate(Vector3.forward * moveSpeed * Time.deltaTime);
 			// Following a bridge target turns faster (5 instead of 1.5) than following the path.
-			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _temp.eulerAngles.y, 0), Time.deltaTime * 5f);
+			_thisTransform.rotation = Quaternion.Lerp(_thisTransform.rotation, Quaternion.Euler(0, _lookRotation.eulerAngles.y, 0), Time.deltaTime * 5f);
 		} else {
 			_isMove = false;
 		}
@@ -295,11 +295,11 @@ public class NpcTank : MonoBehaviour {
 	/// <summary>
 	/// Sets the variable.
 	/// </summary>
-	/// <param name='tempPaths'>
-	/// Temp paths.
+	/// <param name='tankPathArr'>
+	/// The path points.
 	/// </param>
-	/// <param name='tempPath'>
-	/// Temp path.
+	/// <param name='tankPath'>
+	/// The bridge to follow once the path ends.
 	/// </param>
 	/// <param name='activity'>
 	/// Activity.

@@ -10,11 +10,11 @@ public class PlaneCtrl : MonoBehaviour {
 	private Transform thisTransform;
 	private float _rotateSpeed;
 	private float _angle;
-	private float _angle1;
+	private float _lastAngle;
 	public GameObject body;
 	public GameObject explodeParticle;
 	
-	private Vector2 temp_touchPoint;
+	private Vector2 _targetPoint;
 	private bool firstPress = false;
 	private bool stopTouch = false;
 	private bool windows = false;
@@ -30,8 +30,8 @@ public class PlaneCtrl : MonoBehaviour {
 		_rotateSpeed = 0.04f;
 		// The default target is bottom-centre (20% up the screen), so the plane holds that spot
 		// until the first press.
-		temp_touchPoint.x = Screen.width * 0.5f;
-		temp_touchPoint.y = Screen.height * 0.2f;
+		_targetPoint.x = Screen.width * 0.5f;
+		_targetPoint.y = Screen.height * 0.2f;
 	}
 	
 	// Update is called once per frame
@@ -118,13 +118,13 @@ public class PlaneCtrl : MonoBehaviour {
 						
 					}
 					if(!stopTouch) {
-						temp_touchPoint.x = Input.mousePosition.x;
+						_targetPoint.x = Input.mousePosition.x;
 						// The target is raised 10% of the height so the plane flies above the
 						// finger. Near the top (above 75% minus 75 px) there is no offset.
 						if(Input.mousePosition.y < Screen.height*0.75f-75) {
-							temp_touchPoint.y = Input.mousePosition.y + Screen.height*0.1f;
+							_targetPoint.y = Input.mousePosition.y + Screen.height*0.1f;
 						}else {
-							temp_touchPoint.y = Input.mousePosition.y;
+							_targetPoint.y = Input.mousePosition.y;
 						}
 					}
 				}
@@ -156,14 +156,14 @@ public class PlaneCtrl : MonoBehaviour {
 						
 					}
 					if(!stopTouch) {
-						temp_touchPoint.x = touch.position.x;
+						_targetPoint.x = touch.position.x;
 						if(touch.position.y < Screen.height*0.75f-75) {
-							temp_touchPoint.y = touch.position.y + Screen.height*0.1f;
+							_targetPoint.y = touch.position.y + Screen.height*0.1f;
 						}else {
-							temp_touchPoint.y = touch.position.y;
+							_targetPoint.y = touch.position.y;
 						}
-						if(temp_touchPoint.y > Screen.height) {
-							temp_touchPoint.y = Screen.height;
+						if(_targetPoint.y > Screen.height) {
+							_targetPoint.y = Screen.height;
 						}
 					}
 				}
@@ -183,13 +183,13 @@ public class PlaneCtrl : MonoBehaviour {
 		forceVector = new Vector3();
 		// The push is the pointer-to-plane offset as a fraction of the screen size, scaled by
 		// 0.04. For example, a target 250 px to the right on a 1000 px screen gives z = -0.01.
-		forceVector.x = _rotateSpeed * ((temp_touchPoint.y-planeS.y)/Screen.height);
-		forceVector.z = -_rotateSpeed * ((temp_touchPoint.x-planeS.x)/Screen.width);
+		forceVector.x = _rotateSpeed * ((_targetPoint.y-planeS.y)/Screen.height);
+		forceVector.z = -_rotateSpeed * ((_targetPoint.x-planeS.x)/Screen.width);
 		forceVector.y = 0;
 
 		// The bank angle is the horizontal offset fraction times 200 degrees. For example, 0.25 of
 		// the width gives 50 degrees, and the value is capped at 80 either way.
-		_angle = (temp_touchPoint.x-planeS.x)/Screen.width*50*4;
+		_angle = (_targetPoint.x-planeS.x)/Screen.width*50*4;
 		
 		if(_angle>80) {
 			_angle = 80;
@@ -199,7 +199,7 @@ public class PlaneCtrl : MonoBehaviour {
 		}
 		
 		// The plane banks into a turn twice as fast as it levels out.
-		if(Mathf.Abs(_angle)>Mathf.Abs(_angle1)) {
+		if(Mathf.Abs(_angle)>Mathf.Abs(_lastAngle)) {
 			thisTransform.rotation = Quaternion.Slerp(thisTransform.rotation,Quaternion.Euler(thisTransform.rotation.eulerAngles.x,thisTransform.rotation.eulerAngles.y,-_angle),Time.deltaTime*20);
 		}else {
 			thisTransform.rotation = Quaternion.Slerp(thisTransform.rotation,Quaternion.Euler(thisTransform.rotation.eulerAngles.x,thisTransform.rotation.eulerAngles.y,-_angle),Time.deltaTime*10);
@@ -212,7 +212,7 @@ public class PlaneCtrl : MonoBehaviour {
 		
 		// Keeps this frame's angle so the next frame can tell whether the bank is growing or
 		// shrinking.
-		_angle1 = _angle;
+		_lastAngle = _angle;
 		
 	}
 	

@@ -515,7 +515,7 @@ public class PlaneMaster : MonoBehaviour {
 	
 	
 	//死亡召唤 技能使用
-	public static void DeathWarran() {
+	public static void DeathWarrant() {
 		Player.GetComponent<PlaneSkill>().SkillDeathWarrant();
 	}
 	
@@ -657,7 +657,7 @@ public class PlaneMaster : MonoBehaviour {
 	
 	
 	//自动修复 技能使用
-	public static void SelfHealin() {
+	public static void SelfHealing() {
 		Player.GetComponent<PlaneSkill>().SkillSelfHealing();
 	}
 	

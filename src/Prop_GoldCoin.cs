@@ -13,7 +13,7 @@ public class Prop_GoldCoin : MonoBehaviour {
 	private Transform _planeTransform = null;
 	public GoldValue Num = GoldValue.Value10;			//金币数量
 	public float moveSpeed = 15;
-	private bool isTrue = false;
+	private bool hasTarget = false;
 	// Use this for initialization
 	void Start () {
 		_planeTransform = null;
@@ -53,9 +53,9 @@ public class Prop_GoldCoin : MonoBehaviour {
 			}
 			else
 			{
-				// With no target, isTrue is reset so that OnTriggerStay can capture the player
+				// With no target, hasTarget is reset so that OnTriggerStay can capture the player
 				// again.
-				isTrue = false;
+				hasTarget = false;
 			}
 		break;
 		}
@@ -77,10 +77,10 @@ public class Prop_GoldCoin : MonoBehaviour {
 	/// Stay rather than Enter lets a player already overlapping still attract the coin.
 	/// </summary>
 	void OnTriggerStay(Collider other) {
-		if(other.tag == "Player" && isTrue == false)
+		if(other.tag == "Player" && hasTarget == false)
 		{
 			_planeTransform = other.transform;
-			isTrue = true;
+			hasTarget = true;
 		}
 	}
 }

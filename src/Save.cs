@@ -13,7 +13,7 @@ public class Save : MonoBehaviour
 	/// Writes all progress to PlayerPrefs; the object tagged Manager must exist and carry a
 	/// UIManager.
 	/// </summary>
-	static public void savePlayerDate()
+	static public void savePlayerData()
 	{
 		//shop
 		PlayerPrefs.SetInt("money",PlaneMaster.money);
@@ -65,7 +65,7 @@ public class Save : MonoBehaviour
 	/// <summary>
 	/// Keys absent from PlayerPrefs read as 0.
 	/// </summary>
-	static public void getPlayerDate()
+	static public void getPlayerData()
 	{
 			
 		//shop
@@ -194,9 +194,9 @@ public class Save : MonoBehaviour
 		    {
 			    if(integral[a] < integral[b])
 			    {
-				    int initializeValue = integral[b];
+				    int larger = integral[b];
 				    integral[b] = integral[a];
-				    integral[a] = initializeValue;
+				    integral[a] = larger;
 			    }
 		    }
 	    }

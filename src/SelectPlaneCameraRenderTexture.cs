@@ -14,7 +14,7 @@ public class SelectPlaneCameraRenderTexture : MonoBehaviour
 
     private int _planeNum;
     private float _angle;
-    private float _a;
+    private float _turned;
 
     public float rotateSpeed = 10;
     void Start()
@@ -59,15 +59,15 @@ public class SelectPlaneCameraRenderTexture : MonoBehaviour
     {
         // Turns by a 35th of the slot every 0.03 seconds; the overshoot after the last step is
         // rotated back so the ring lands on the slot exactly.
-        if (_a < _angle)
+        if (_turned < _angle)
         {
             _thisTransform.Rotate(Vector3.up, _angle / 35);
-            _a += _angle / 35;
+            _turned += _angle / 35;
         }
         else
         {
-            _thisTransform.Rotate(Vector3.up, -(_a - _angle));
-            _a = 0;
+            _thisTransform.Rotate(Vector3.up, -(_turned - _angle));
+            _turned = 0;
             // Re-enables the arrow only after the turn finishes, so a second press cannot start
             // during a turn.
             UIManager.rightArrowEnable = true;
@@ -82,15 +82,15 @@ public class SelectPlaneCameraRenderTexture : MonoBehaviour
 
     void RotateLeft()
     {
-        if (_a > -_angle)
+        if (_turned > -_angle)
         {
             _thisTransform.Rotate(Vector3.up, -_angle / 35);
-            _a -= _angle / 35;
+            _turned -= _angle / 35;
         }
         else
         {
-            _thisTransform.Rotate(Vector3.up, Mathf.Abs(-_angle - _a));
-            _a = 0;
+            _thisTransform.Rotate(Vector3.up, Mathf.Abs(-_angle - _turned));
+            _turned = 0;
             UIManager.leftArrowEnable = true;
             CancelInvoke("RotateLeft");
         }

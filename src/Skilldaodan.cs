@@ -3,12 +3,12 @@ using UnityEngine;
 public class Skilldaodan : MonoBehaviour {
 
 	private Transform thisTransform;	
-	private int dame;
+	private int damage;
 	// Use this for initialization
 	void Start () {
 		thisTransform = transform;
 		// Damage is 10 per interference level and stays at 0 when the level is 0.
-		dame = PlaneMaster.SkillElectronicInterference * 10;
+		damage = PlaneMaster.SkillElectronicInterference * 10;
 	}
 	
 	// Update is called once per frame
@@ -24,7 +24,7 @@ public class Skilldaodan : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if(other.tag == "Enemy")
 		{
-			other.SendMessage("ApplyDamage", dame);		//发送信息给被撞物体，调用被撞物体掉血的方法，方法体由被撞物体的脚本实现，此处调用
+			other.SendMessage("ApplyDamage", damage);		//发送信息给被撞物体，调用被撞物体掉血的方法，方法体由被撞物体的脚本实现，此处调用
 		}
 	}
 }

@@ -523,7 +523,7 @@ public class UIManager : MonoBehaviour {
 		// prompt is not open.
 		if (GUI.Button(new Rect(Screen.width * ((1 - _normalButtonWRatio) * 0.5f),Screen.height * 0.53f,Screen.width * _normalButtonWRatio,Screen.height * _normalButtonHRatio),string.Empty,continueGame))
 		{
-			Save.getPlayerDate();
+			Save.getPlayerData();
 			if(_levelIndex == 16 && PlaneMaster.lostLevelLuck == 0)
 			{
 				UIStated = UIState.levelLuck;
@@ -1150,13 +1150,13 @@ public class UIManager : MonoBehaviour {
 		}
 	}
 	//Loading
-	private int k1;		//加载帧计数
-	private int k2;		//加载图标下标
+	private int _loadingTick;		//加载帧计数
+	private int _loadingIconIndex;		//加载图标下标
 	public Texture[] loading;		//加载图标
 	public GUIStyle begin;		//开始路径
 	private bool _isLoading;
 	
-	private int random;//随机选择的Tips下标
+	private int _tipIndex;//随机选择的Tips下标
 	public Texture TipsBackground;//Tips背景
 	
 	private void DisplayLoading(){
@@ -1167,7 +1167,7 @@ public class UIManager : MonoBehaviour {
 		if(!_isLoading)
 		{
 			// The integer overload of Random.Range excludes the maximum, so this picks any tip.
-			random = UnityEngine.Random.Range(0,Tips.Length);
+			_tipIndex = UnityEngine.Random.Range(0,Tips.Length);
 			_isLoading = !_isLoading;
 			Application.LoadLevelAsync(_levelIndex);
 			BulletMaster.reset();
@@ -1177,12 +1177,12 @@ public class UIManager : MonoBehaviour {
 		// several times per frame, so its speed depends on the event count.
 		if(Application.isLoadingLevel)
 		{
-			if(k1%10==0)
+			if(_loadingTick%10==0)
 			{
-				k2 ++;
+				_loadingIconIndex ++;
 			}
-			GUI.DrawTexture(new Rect(Screen.width * 0.365f,Screen.height * 0.4f,128,128),loading[k2 % loading.Length]);
-			k1 ++;
+			GUI.DrawTexture(new Rect(Screen.width * 0.365f,Screen.height * 0.4f,128,128),loading[_loadingIconIndex % loading.Length]);
+			_loadingTick ++;
 		}else if(Application.loadedLevel != _levelIndex)
 		{
 			Application.LoadLevelAsync(_levelIndex);
@@ -1208,7 +1208,7 @@ public class UIManager : MonoBehaviour {
 			showFullAD = false;
 			pageSkill.normal.background = pageSkills[1];
 			// Player data is saved before PlaneBirth.
-			Save.savePlayerDate();
+			Save.savePlayerData();
 			PlaneMaster.PlaneBirth();
 			_isLoading = !_isLoading;
 			_pageTouch[0] = true;
@@ -1223,9 +1223,9 @@ public class UIManager : MonoBehaviour {
 		GUI.skin.font = font;
 		GUI.DrawTexture(new Rect(Screen.width * 0.08f,Screen.height * 0.53f,Screen.width * 0.83f,Screen.height * 0.3f),TipsBackground);
 		if(Application.systemLanguage.ToString() == "Chinese"){
-			GUI.Label(new Rect(Screen.width * 0.15f,Screen.height * 0.57f,Screen.width * 0.7f,Screen.height),"提示: \n" + Tips[random]);
+			GUI.Label(new Rect(Screen.width * 0.15f,Screen.height * 0.57f,Screen.width * 0.7f,Screen.height),"提示: \n" + Tips[_tipIndex]);
 		}else{
-			GUI.Label(new Rect(Screen.width * 0.15f,Screen.height * 0.57f,Screen.width * 0.7f,Screen.height),"Tip: \n" + Tips[random]);
+			GUI.Label(new Rect(Screen.width * 0.15f,Screen.height * 0.57f,Screen.width * 0.7f,Screen.height),"Tip: \n" + Tips[_tipIndex]);
 		}
 	}
 	
@@ -1642,7 +1642,7 @@ public class UIManager : MonoBehaviour {
 		if(PlaneMaster.SkillSelfHealing > 0){
 			GUI.enabled = !_beginCoolDown[3];
 			if(GUI.Button(_gameRunSkillBarPos[3],string.Empty,skills[3]) && PlaneMaster.planeState != PlaneState.PlaneDead){
-				PlaneMaster.SelfHealin();
+				PlaneMaster.SelfHealing();
 				Instantiate(skillSoundEffect[3],_thisTransform.position,Quaternion.identity);
 				_coolDownTimer[3] = PlaneMaster.getSkillSelfHealingCD();
 				_beginCoolDown[3] = true;
@@ -1765,7 +1765,7 @@ public class UIManager : MonoBehaviour {
 			// from the last save, not from scratch.
 			PlaneMaster.NewPlayerData();
 			ResetGUIData();
-			Save.getPlayerDate();
+			Save.getPlayerData();
 			UIStated = UIState.Loading;
 			AdunionIns.Instance.ShowFullScreenAdCs();
 		}
@@ -1904,12 +1904,12 @@ public class UIManager : MonoBehaviour {
 					// resumes here.
 					if(_levelIndex == 16 && PlaneMaster.lostLevelLuck == 0)
 					{
-						Save.savePlayerDate();
+						Save.savePlayerData();
 						UIStated = UIState.levelLuck;
 					}
 					else
 					{
-						Save.savePlayerDate();
+						Save.savePlayerData();
 						_selectPlaneCameraRenderTexture = Instantiate(selectPlaneCameraRenderTexture,Vector3.zero,Quaternion.identity)as Transform;
 						_selectPlaneCameraRenderTexture.Rotate(Vector3.right,25);
 						UIStated = UIState.SelectPlane1;
@@ -2085,7 +2085,7 @@ public class UIManager : MonoBehaviour {
 			// This uses the positions DisplayGameRun computed last time, so they are default empty
 			// rectangles if GameRun has never drawn.
 			if(GUI.Button(_gameRunSkillBarPos[3],string.Empty,skills[3])){
-				PlaneMaster.SelfHealin();
+				PlaneMaster.SelfHealing();
 				Instantiate(skillSoundEffect[3],_thisTransform.position,Quaternion.identity);
 				_coolDownTimer[3] = PlaneMaster.getSkillSelfHealingCD();
 				_beginCoolDown[3] = true;
@@ -2141,7 +2141,7 @@ public class UIManager : MonoBehaviour {
 			PlaneMaster.lostLevelLuck = 1;
 			Save.setPlaneLuck();
 			PlaneMaster.money -= 9999;
-			Save.savePlayerDate();
+			Save.savePlayerData();
 			_selectPlaneCameraRenderTexture = Instantiate(selectPlaneCameraRenderTexture,Vector3.zero,Quaternion.identity)as Transform;
 			_selectPlaneCameraRenderTexture.Rotate(Vector3.right,25);
 			UIStated = UIState.SelectPlane1;

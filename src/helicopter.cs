@@ -12,8 +12,8 @@ public class helicopter : MonoBehaviour
     Transform thisTransform;//变换组件
     bool isScreen;
     float countTime;
-    float speed1;
-    float speed2, aphla;
+    float riseSpeed;
+    float backSpeed, aphla;
     MaterialFlash matF;//材质闪烁组件实例
     void Start()
     {
@@ -32,36 +32,36 @@ public class helicopter : MonoBehaviour
                 if (isScreen)
                 {
                     countTime += Time.deltaTime;
-                    // During the first 4 s speed1 climbs by 30 per second until it passes 30,
+                    // During the first 4 s riseSpeed climbs by 30 per second until it passes 30,
                     // about one second of ramp, while moving back at a fixed 25.
                     if (countTime > 0 && countTime < 4)
                     {
-                        if (speed1 < 30)
+                        if (riseSpeed < 30)
                         {
-                            speed1 += Time.deltaTime * 30;
-                            speed2 = 25;
+                            riseSpeed += Time.deltaTime * 30;
+                            backSpeed = 25;
                         }
 
                        
-                        thisTransform.Translate(thisTransform.up * speed1 * Time.deltaTime);
+                        thisTransform.Translate(thisTransform.up * riseSpeed * Time.deltaTime);
                         thisTransform.Translate(thisTransform.forward * -25 * Time.deltaTime);
                     }
                     if (countTime >= 4 && countTime < 6)
                     {
-                        if (speed1 > 0)
+                        if (riseSpeed > 0)
                         {
-                            speed1 -= Time.deltaTime * 25;
+                            riseSpeed -= Time.deltaTime * 25;
                         }
-                        if (speed2 > 0)
+                        if (backSpeed > 0)
                         {
-                            speed2 -= Time.deltaTime * 15;
+                            backSpeed -= Time.deltaTime * 15;
                         }
                         // Alpha gains 0.5 per second, so across the 2 s window it goes from 0 to
                         // about 1.
                         aphla += Time.deltaTime*0.5f;
                         mat.SetColor("_Color", new Color(1, 1, 1, aphla));
-                        thisTransform.Translate(thisTransform.up * speed1 * Time.deltaTime);
-                        thisTransform.Translate(thisTransform.forward * -speed2 * Time.deltaTime);
+                        thisTransform.Translate(thisTransform.up * riseSpeed * Time.deltaTime);
+                        thisTransform.Translate(thisTransform.forward * -backSpeed * Time.deltaTime);
                         // The "Enemy" tag is only given during the fade-in window, so before that
                         // the helicopter is not tagged as an enemy.
                         if (tag != "Enemy")//计时器倒计时时添加伤害属性

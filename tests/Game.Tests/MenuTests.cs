@@ -72,7 +72,7 @@ public class MenuTests
 		Play play = new Play(prefs);
 		play.ToLevel();
 		PlaneMaster.SkillFission = 2;
-		Save.savePlayerDate();
+		Save.savePlayerData();
 
 		play = new Play(prefs);
 		play.Do("press continueGame");
