@@ -314,7 +314,7 @@ public class BulletMaster : MonoBehaviour {
         }
     }
     //  消除bullet
-    public static void Destroy1(GameObject gameobject)
+    public static void DestroyBullet(GameObject gameobject)
     {
         gameobject.transform.position = new Vector3(0, 0, -100);
         gameobject.SetActiveRecursively(false);

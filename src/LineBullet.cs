@@ -55,7 +55,7 @@ public class LineBullet : MonoBehaviour {
                 // very top of the view, while the sides allow a 0.1 margin beyond the screen.
                 if (viewportPoint.y > .9f || viewportPoint.y < 0.0f ||
                     viewportPoint.x < -0.1f || viewportPoint.x > 1.1f) {
-                    BulletMaster.Destroy1(gameObject);
+                    BulletMaster.DestroyBullet(gameObject);
                 }
                 break;
             case GameState.Pause:
@@ -85,7 +85,7 @@ public class LineBullet : MonoBehaviour {
                     Instantiate(ParticleFlash, hit.point, Quaternion.identity);
                 }
 
-                BulletMaster.Destroy1(gameObject);
+                BulletMaster.DestroyBullet(gameObject);
             }
         }
     }

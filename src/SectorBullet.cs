@@ -55,7 +55,7 @@ public class SectorBullet : MonoBehaviour {
 			if(viewportPoint.y   > 0.9f || viewportPoint.y < 0 ||
 			   viewportPoint.x < -0.1f || viewportPoint.x >  1.1f)
 			{
-				BulletMaster.Destroy1(this.gameObject);			//摧毁自己
+				BulletMaster.DestroyBullet(this.gameObject);			//摧毁自己
 			}
 			break;
 		}
@@ -79,7 +79,7 @@ public class SectorBullet : MonoBehaviour {
 					{
 						Instantiate(ParticleFlash, hit.point, Quaternion.identity);
 					}
-					BulletMaster.Destroy1(this.gameObject);			//摧毁自己	
+					BulletMaster.DestroyBullet(this.gameObject);			//摧毁自己	
 				}
 			}
 

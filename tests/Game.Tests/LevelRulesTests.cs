@@ -64,7 +64,7 @@ public class LevelRulesTests
 		// With every bullet out, a shot is dropped.
 		BulletMaster.Instantiate(Vector3.zero, Quaternion.identity);
 
-		BulletMaster.Destroy1(pool[0].gameObject);
+		BulletMaster.DestroyBullet(pool[0].gameObject);
 		Assert.False(pool[0].gameObject.active);
 		Assert.Equal(-100, pool[0].position.z);
 		BulletMaster.Instantiate(new Vector3(2, 10, 5), Quaternion.identity);
