@@ -179,8 +179,7 @@ public class PlaneCtrl : MonoBehaviour {
 		
 		Vector3 planeS = Camera.mainCamera.WorldToScreenPoint(this.transform.position);
 
-		Vector3 forceVector;
-		forceVector = new Vector3();
+		Vector3 forceVector = new Vector3();
 		// The push is the pointer-to-plane offset as a fraction of the screen size, scaled by
 		// 0.04. For example, a target 250 px to the right on a 1000 px screen gives z = -0.01.
 		forceVector.x = _rotateSpeed * ((_targetPoint.y-planeS.y)/Screen.height);

@@ -179,8 +179,7 @@ public class PlaneSkill : MonoBehaviour {
 	void PerSecondSelfHealing()
 	{
 		// The heal is a fraction of max health truncated to int, e.g. 100 max at level 2 gives 40.
-		int _healingScale = (int)(PlaneMaster.MAXHEALTH * _selfHealingScale);
-		PlaneMaster.UpHealth(_healingScale);
+		PlaneMaster.UpHealth((int)(PlaneMaster.MAXHEALTH * _selfHealingScale));
 		// Health is clamped after the heal, so the total never ends above MAXHEALTH.
 		if(PlaneMaster.Health > PlaneMaster.MAXHEALTH)
 			PlaneMaster.Health = PlaneMaster.MAXHEALTH;

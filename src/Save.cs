@@ -45,8 +45,7 @@ public class Save : MonoBehaviour
 		PlayerPrefs.SetInt("SkillSelfHealing",PlaneMaster.SkillSelfHealing);
 		PlayerPrefs.SetInt("SkillShield",PlaneMaster.SkillShield);
 		
-		UIManager theUIManager;
-		theUIManager = GameObject.FindWithTag("Manager").GetComponent<UIManager>();
+		UIManager theUIManager = GameObject.FindWithTag("Manager").GetComponent<UIManager>();
 		
 		PlayerPrefs.SetInt("levelIndex",UIManager._levelIndex);
 		
@@ -99,8 +98,7 @@ public class Save : MonoBehaviour
 		PlaneMaster.SkillSelfHealing = PlayerPrefs.GetInt("SkillSelfHealing");
 		PlaneMaster.SkillShield = PlayerPrefs.GetInt("SkillShield");
 		
-		UIManager theUIManager;
-		theUIManager = GameObject.FindWithTag("Manager").GetComponent<UIManager>();
+		UIManager theUIManager = GameObject.FindWithTag("Manager").GetComponent<UIManager>();
 		
 		
 		UIManager._levelIndex = PlayerPrefs.GetInt("levelIndex");

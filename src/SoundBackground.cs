@@ -77,15 +77,13 @@ public class SoundBackground : MonoBehaviour {
                     if (!_bgPlay)
                     {
                         // bgLevel must hold at least one clip.
-                        int _bgIndex = Random.Range(0, bgLevel.Length);
-                        audioSource.clip = bgLevel[_bgIndex];
+                        audioSource.clip = bgLevel[Random.Range(0, bgLevel.Length)];
                         audioSource.Play();
                     }
                     // A finished level track is followed by another random one.
                     if (!audioSource.isPlaying && AudioListener.pause == false)
                     {
-                        int _bgIndex = Random.Range(0, bgLevel.Length);
-                        audioSource.clip = bgLevel[_bgIndex];
+                        audioSource.clip = bgLevel[Random.Range(0, bgLevel.Length)];
                         audioSource.Play();
                     }
                 }
