@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class SkillMissile : MonoBehaviour {
 	Vector3 viewportPoint;
+	public Transform ParticleFlash;
+
 	/// <summary>
 	/// The damage.
 	/// 当前子弹威力
 	/// </summary>
-	public Transform ParticleFlash;
-
 	int damage = 20;
 	/// <summary>
 	/// The speed.
